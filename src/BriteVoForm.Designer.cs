@@ -36,6 +36,7 @@ namespace RenroLor.Building.BriteVo
             this.tsmiCommunication = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiConnect = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiDisconnect = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiPacketViewer = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiHelp = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiUpdate = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
@@ -113,7 +114,8 @@ namespace RenroLor.Building.BriteVo
             // 
             this.tsmiCommunication.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsmiConnect,
-            this.tsmiDisconnect});
+            this.tsmiDisconnect,
+            this.tsmiPacketViewer});
             this.tsmiCommunication.Name = "tsmiCommunication";
             this.tsmiCommunication.Size = new System.Drawing.Size(71, 20);
             this.tsmiCommunication.Text = "컨버터(&T)";
@@ -131,6 +133,13 @@ namespace RenroLor.Building.BriteVo
             this.tsmiDisconnect.Size = new System.Drawing.Size(174, 22);
             this.tsmiDisconnect.Text = "모든 연결 끊기(&D)";
             this.tsmiDisconnect.Click += new System.EventHandler(this.tsmiDisconnect_Click);
+            // 
+            // tsmiPacketViewer
+            // 
+            this.tsmiPacketViewer.Name = "tsmiPacketViewer";
+            this.tsmiPacketViewer.Size = new System.Drawing.Size(174, 22);
+            this.tsmiPacketViewer.Text = "패킷 감시(&P)...";
+            this.tsmiPacketViewer.Click += new System.EventHandler(this.tsmiPacketViewer_Click);
             // 
             // tsmiHelp
             // 
@@ -463,6 +472,7 @@ namespace RenroLor.Building.BriteVo
         private System.Windows.Forms.ToolStripMenuItem tsmiCommunication;
         private System.Windows.Forms.ToolStripMenuItem tsmiConnect;
         private System.Windows.Forms.ToolStripMenuItem tsmiDisconnect;
+        private System.Windows.Forms.ToolStripMenuItem tsmiPacketViewer;
         private System.Windows.Forms.StatusStrip stsMain;
         private System.Windows.Forms.Button btnAllHeat;
         private System.Windows.Forms.Button btnAllStop;

@@ -1095,6 +1095,13 @@ namespace RenroLor.Building.BriteVo {
         }
 
         /// <summary>
+        /// 패킷 감시 (비밀번호 확인 후)
+        /// </summary>
+        private void tsmiPacketViewer_Click(object sender, EventArgs e) {
+            ShowPasswordForm();
+        }
+
+        /// <summary>
         /// 연결 끊기
         /// </summary>
         private void tsmiDisconnect_Click(object sender, EventArgs e) {

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using RenroLor.Building.BriteVo.common;
-using RenroLor.Building.BriteVo.transfer;
-using RenroLor.Serial.util;
 using RenroLor.Serial;
 
 namespace RenroLor.Building.BriteVo

@@ -496,6 +496,8 @@ namespace RenroLor.Building.BriteVo {
 			temp = roomTemp;
 			// 설정 온도
 			tempSet = roomTempSet;
+			// 저장된 각방 이름이 있으면 그 이름, 없으면 RoomNo 가 만든 이름
+			lblRoomName.Text = RoomNameEditForm.GetRoomName(groupNo, roomNo) ?? roomName;
 			// 갱신
 			RefreshControl();
 		}
