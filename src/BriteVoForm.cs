@@ -477,7 +477,7 @@ namespace RenroLor.Building.BriteVo {
                     byte roomNo = data[7];
 
                     // 난방 타입 정보(저온 난방(온돌) : 0x01, 고온 난방(라듸에타) : 0x02)
-                    heatType = ((data[8] & 0x08) != 0) ? (byte)0x02 : (byte)0x01;
+                    heatType = ((data[9] & 0x08) != 0) ? (byte)0x02 : (byte)0x01;
 
                     // 난방제어 상태 UI 처리
                     GroupControl groupControl = null;

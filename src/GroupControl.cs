@@ -118,11 +118,11 @@ namespace RenroLor.Building.BriteVo
         {
             try
             {
-                // Bit 3 of data[8] picks the heat type for the whole group: set gives 0x02, clear
-                // gives 0x01, so 0x0C gives 0x02 and 0x04 gives 0x01. Every frame overwrites it,
-                // so the room that reported last decides it. A frame shorter than 12 bytes throws
-                // and is dropped by the empty catch below.
-                heatType = ((data[8] & 0x08) != 0) ? (byte)0x02 : (byte)0x01;
+                // Bit 3 of data[9] (the heat byte) picks the heat type for the whole group: set
+                // gives 0x02, clear gives 0x01, so 0x09 gives 0x02 and 0x01 gives 0x01. Every frame
+                // overwrites it, so the room that reported last decides it. A frame shorter than 12
+                // bytes throws and is dropped by the empty catch below.
+                heatType = ((data[9] & 0x08) != 0) ? (byte)0x02 : (byte)0x01;
 
                 RoomControl roomControl = null;
 
