@@ -183,6 +183,7 @@ namespace RenroLor.Building.BriteVo {
             uc.VERSION_INFO_FILE = BriteVoConstants.VERSION_INFO_FILE;
 
             uc.UPDATE_LIST_FILE = BriteVoConstants.UPDATE_LIST_FILE;
+            uc.ReadConfigFile(Application.StartupPath + @"\" + BriteVoConstants.UPDATE_SETTING_FILE);
 
             string updatePath = Application.StartupPath + @"\" + BriteVoConstants.UPDATE_PROGRAM;
             // An update is offered only when the updater exe is present next to the program and

@@ -67,6 +67,8 @@ namespace RenroLor.Building.BriteVo {
 
         private Timer roomRxCheckTimer = null;                              // 난방제어 데이터 수신 시간 체킹 타이머
 
+        private Timer updateCheckTimer = null;                              // 업데이트 확인 타이머
+
         /// <summary>
         /// Width handed to each group panel as MaxWidth. It is recalculated on maximize.
         /// </summary>
@@ -143,6 +145,14 @@ namespace RenroLor.Building.BriteVo {
             roomRxCheckTimer.AutoReset = true;
             roomRxCheckTimer.Enabled = false;             // 타이머가 생성되면서 실행되는 것 방지
 
+            // 업데이트 확인 타이머: CheckUpdate 가 월요일 10시에 하루 한 번 확인한다. 확인 창과 종료는
+            // 폼의 스레드에서 실행되어야 하므로 SynchronizingObject 로 폼을 지정한다.
+            updateCheckTimer = new Timer(1800000);
+            updateCheckTimer.Elapsed += new ElapsedEventHandler(CheckUpdate);
+            updateCheckTimer.SynchronizingObject = this;
+            updateCheckTimer.AutoReset = true;
+            updateCheckTimer.Enabled = true;
+
             // 설정 파일 초기화
             Config.getInstance().Initialize();
 
@@ -164,9 +174,10 @@ namespace RenroLor.Building.BriteVo {
                     // 업데이트 확인
                     bool updateExists = false;
                     KDUpdateChecker updateChecker = new KDUpdateChecker();
-                    updateChecker.UPDATE_SERVER_URL = "https://update.example/support/BriteVo/";
-                    updateChecker.VERSION_INFO_FILE = "britevo_new_version.asp";
-                    updateChecker.UPDATE_LIST_FILE = "britevo_update_list.asp";
+                    updateChecker.UPDATE_SERVER_URL = BriteVoConstants.UPDATE_SERVER_URL;
+                    updateChecker.VERSION_INFO_FILE = BriteVoConstants.VERSION_INFO_FILE;
+                    updateChecker.UPDATE_LIST_FILE = BriteVoConstants.UPDATE_LIST_FILE;
+                    updateChecker.ReadConfigFile(Application.StartupPath + "\\" + BriteVoConstants.UPDATE_SETTING_FILE);
 
                     if (updateChecker.IsNewUpdateExists(new Version(Application.ProductVersion))) {
                         if (MessageBox.Show("새로운 버전의 프로그램이 있습니다. 업데이트를 하시겠습니까?   ", Application.ProductName + " 업데이트 알림", MessageBoxButtons.OKCancel) == DialogResult.OK) {
@@ -1060,9 +1071,10 @@ namespace RenroLor.Building.BriteVo {
             // 업데이트 확인
             bool updateExists = false;
             KDUpdateChecker updateChecker = new KDUpdateChecker();
-            updateChecker.UPDATE_SERVER_URL = "https://update.example/support/BriteVo/";
-            updateChecker.VERSION_INFO_FILE = "britevo_new_version.asp";
-            updateChecker.UPDATE_LIST_FILE = "britevo_update_list.asp";
+            updateChecker.UPDATE_SERVER_URL = BriteVoConstants.UPDATE_SERVER_URL;
+            updateChecker.VERSION_INFO_FILE = BriteVoConstants.VERSION_INFO_FILE;
+            updateChecker.UPDATE_LIST_FILE = BriteVoConstants.UPDATE_LIST_FILE;
+            updateChecker.ReadConfigFile(Application.StartupPath + "\\" + BriteVoConstants.UPDATE_SETTING_FILE);
 
             if(updateChecker.IsNewUpdateExists(new Version(Application.ProductVersion))) {
                 if(MessageBox.Show("새로운 버전의 프로그램이 있습니다. 업데이트를 하시겠습니까?   ", Application.ProductName + " 업데이트 알림", MessageBoxButtons.OKCancel) == DialogResult.OK) {
