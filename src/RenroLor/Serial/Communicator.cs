@@ -7,13 +7,15 @@ namespace RenroLor.Serial {
     /// <summary>
     /// 컨버터 하나와 연결된 시리얼 포트. StartListen 으로 포트를 열고 자체 스레드에서 읽으며
     /// (Mono 의 SerialPort 는 DataReceived 를 올리지 않는다), STX 로 시작하는 ReceiveLength 바이트
-    /// 프레임마다 등록된 모든 ISerialObservable 에 알린다.
+    /// 프레임마다 등록된 모든 ISerialObservable 에 알린다. 수신/송신 알림은 StartListen 을 부른
+    /// 스레드(화면 스레드)로 보내진다: Mono 에서 다른 스레드가 화면 컨트롤을 고치면 멈출 수 있다.
     /// </summary>
     public class Communicator {
         private const int READ_TIMEOUT = 200;
 
         private SerialPort port = null;
         private Thread readThread = null;
+        private SynchronizationContext context = null;
         private volatile bool listening = false;
 
         /// <summary>
@@ -61,6 +63,7 @@ namespace RenroLor.Serial {
         /// 포트를 열고 수신 스레드를 시작한다. 열 수 없으면 모든 등록자의 PortNotAvailable 을 부른다.
         /// </summary>
         public void StartListen() {
+            context = SynchronizationContext.Current;
             SerialPort serial = new SerialPort(PortName);
             serial.ReadTimeout = READ_TIMEOUT;
             try {
@@ -109,9 +112,11 @@ namespace RenroLor.Serial {
                     if (count == ReceiveLength) {
                         count = 0;
                         byte[] data = (byte[])frame.Clone();
-                        foreach (ISerialObservable observer in GetObservers()) {
-                            observer.getDataReceiveDelegate()(this, data);
-                        }
+                        Notify(delegate {
+                            foreach (ISerialObservable observer in GetObservers()) {
+                                observer.getDataReceiveDelegate()(this, data);
+                            }
+                        });
                     }
                 }
             }
@@ -130,8 +135,23 @@ namespace RenroLor.Serial {
                 serial.Write(data, 0, data.Length);
             }
 
-            foreach (ISerialObservable observer in GetObservers()) {
-                observer.getDataSendDelegate()(this, data);
+            byte[] sent = (byte[])data.Clone();
+            Notify(delegate {
+                foreach (ISerialObservable observer in GetObservers()) {
+                    observer.getDataSendDelegate()(this, sent);
+                }
+            });
+        }
+
+        /// <summary>
+        /// 알림을 StartListen 을 부른 스레드의 차례에 붙인다(그런 스레드가 없으면 바로 부른다).
+        /// </summary>
+        private void Notify(SendOrPostCallback callback) {
+            if (context != null) {
+                context.Post(callback, null);
+            }
+            else {
+                callback(null);
             }
         }
 
