@@ -40,9 +40,9 @@ namespace RenroLor.Building.BriteVo
 			// lblProduct
 			// 
 			lblProduct.Font = new Font("굴림", 18F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(129)));
-			lblProduct.Location = new Point(12, 15);
+			lblProduct.Location = new Point(12, 10);
 			lblProduct.Name = "lblProduct";
-			lblProduct.Size = new Size(216, 30);
+			lblProduct.Size = new Size(216, 40);
 			lblProduct.TabIndex = 0;
 			// 
 			// lblVersion

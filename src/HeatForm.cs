@@ -127,11 +127,11 @@ namespace RenroLor.Building.BriteVo
 			// 
 			lblTempSet.BackColor = Color.White;
 			lblTempSet.BorderStyle = BorderStyle.Fixed3D;
-			lblTempSet.Font = new Font("굴림", 18F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(129)));
+			lblTempSet.Font = new Font("굴림", 15.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(129)));
 			lblTempSet.ForeColor = Color.OrangeRed;
-			lblTempSet.Location = new Point(78, 45);
+			lblTempSet.Location = new Point(76, 42);
 			lblTempSet.Name = "lblTempSet";
-			lblTempSet.Size = new Size(48, 25);
+			lblTempSet.Size = new Size(50, 32);
 			lblTempSet.TabIndex = 2;
 			lblTempSet.TextAlign = ContentAlignment.MiddleCenter;
 			// 

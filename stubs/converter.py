@@ -106,9 +106,11 @@ def main():
                         elif frame[5] == 0x82:
                             print('RX %s  control group %d room %d type %d value %d set-point %d'
                                   % ((hexline(frame),) + tuple(frame[6:10]) + (frame[11],)), flush=True)
-                            for (g, r), state in states.items():
+                            for (g, r), state in sorted(states.items()):
                                 if frame[6] in (0x80, g) and frame[7] in (0xFF, r):
                                     state.control(frame[8], frame[9], frame[11])
+                                    print('   room %d-%d now: power %s, lock %s, away %s, set-point %d'
+                                          % (g, r, state.power, state.locked, state.away, state.setpoint), flush=True)
                         else:
                             print('RX %s  ack' % hexline(frame), flush=True)
     except KeyboardInterrupt:

@@ -150,7 +150,7 @@ namespace BriteVo.Tests
             SerialOptionForm dialog;
             BriteVoForm form = OpenMainForm(out dialog);
             Run(() => dialog.Close());
-            WaitFor(() => OpenForm<SerialOptionForm>() == null, "converter dialog to close");
+            WaitFor(() => Field(form, "serialOptionForm") == null, "converter dialog to close");
             return form;
         }
 
