@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using RenroLor.Building.BriteVo;
@@ -19,13 +18,7 @@ namespace BriteVo.Tests
 
         public void Dispose()
         {
-            Ui.Run(() =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToArray())
-                {
-                    form.Close();
-                }
-            });
+            Ui.CloseAll();
             device.Dispose();
         }
 
@@ -220,12 +213,7 @@ namespace BriteVo.Tests
             Assert.Equal(Frames.Control(4, 0xFF, 3, 0, 0xFE), device.ReadControl());
 
             Ui.Run(() => Item<Label>(group, "lblTempSet").Text = "37");
-            MethodInfo down = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
-            MethodInfo up = typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance);
-            MouseEventArgs mouse = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
-            Ui.Run(() => down.Invoke(Item<Button>(group, "btnUp"), new object[] { mouse }));
-            Thread.Sleep(1500);
-            Ui.Run(() => up.Invoke(Item<Button>(group, "btnUp"), new object[] { mouse }));
+            Ui.Press(group, "btnUp", 1500);
             Assert.Equal("40", Ui.Text(group, "lblTempSet"));
             Assert.Equal(Frames.Control(4, 0xFF, 2, 1, 40), device.ReadControl());
             Assert.Equal("40", Ui.Text(Room(group, 1), "lblTempSet"));

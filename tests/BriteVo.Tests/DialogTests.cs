@@ -18,13 +18,7 @@ namespace BriteVo.Tests
 
         public void Dispose()
         {
-            Ui.Run(() =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToArray())
-                {
-                    form.Close();
-                }
-            });
+            Ui.CloseAll();
             device.Dispose();
             File.Delete(nameFile);
         }

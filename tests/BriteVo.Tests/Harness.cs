@@ -113,15 +113,30 @@ namespace BriteVo.Tests
         }
 
         /// <summary>
-        /// Presses and releases a button through its MouseDown / MouseUp events.
+        /// Presses a button through its MouseDown event, holds it, and releases it through MouseUp.
         /// </summary>
-        public static void Press(object owner, string button)
+        public static void Press(object owner, string button, int holdMilliseconds = 0)
         {
             MethodInfo down = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
             MethodInfo up = typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance);
             MouseEventArgs args = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
             Run(() => down.Invoke(Field(owner, button), new object[] { args }));
+            Thread.Sleep(holdMilliseconds);
             Run(() => up.Invoke(Field(owner, button), new object[] { args }));
+        }
+
+        /// <summary>
+        /// Closes every open window, dialogs first.
+        /// </summary>
+        public static void CloseAll()
+        {
+            Run(() =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToArray())
+                {
+                    form.Close();
+                }
+            });
         }
 
         public static string Text(object owner, string control)
