@@ -95,6 +95,9 @@ namespace RenroLor.Building.BriteVo
 			if (tbcSerial.TabCount > 1)
 			{
 				int selectedIndex = tbcSerial.SelectedIndex;
+				// Under Mono, removing the tab that holds the focused button makes the TabControl
+				// read SelectedTab at an index that is gone; the first tab is selected first.
+				tbcSerial.SelectedIndex = 0;
 				tbcSerial.TabPages.Clear();
 				Communicator communicator = null;
 				SerialOptionControl serialOptionControl = null;

@@ -109,36 +109,77 @@ namespace BriteVo.Tests
             Ui.Post(() => Item<ToolStripMenuItem>(form, item).PerformClick());
         }
 
-        [Fact]
-        public void Converter_dialog_lists_the_port_connects_it_and_disconnects_it_from_its_tab()
+        /// <summary>
+        /// Picks the device's port on the tab, presses 연결 and watches the port it opens.
+        /// </summary>
+        private static Communicator ConnectOnTab(BriteVoForm form, SerialOptionForm dialog, int tab, Device device)
         {
-            SerialOptionForm dialog;
-            BriteVoForm form = Ui.OpenMainForm(out dialog);
-            ComboBox ports = Ui.Run(() => (ComboBox)dialog.Controls.Find("cbbPort", true)[0]);
-            int index = Ui.Run(() => ports.Items.Cast<object>().Select(i => i.ToString()).ToList().IndexOf(device.Port));
-            Assert.True(index >= 0, device.Port + " is not listed");
+            string port = device.Port;
+            TabPage page = Ui.Run(() => Item<TabControl>(dialog, "tbcSerial").TabPages[tab]);
+            ComboBox ports = Ui.Run(() => (ComboBox)page.Controls.Find("cbbPort", true)[0]);
+            int index = Ui.Run(() => ports.Items.Cast<object>().Select(i => i.ToString()).ToList().IndexOf(port));
+            Assert.True(index >= 0, port + " is not listed");
             Ui.Run(() => ports.SelectedIndex = index);
-            Ui.Run(() => ((Button)dialog.Controls.Find("btnOK", true)[0]).PerformClick());
-            Ui.WaitFor(() => Ui.OpenForm<SerialOptionForm>() == null, "the dialog to close");
-            Communicator port = Ui.Run(() => (Communicator)Ports(form)[device.Port]);
-            device.Watch(port);
-            device.Report(1, 1, 0x00, 0x01, 22, 24);
+            Ui.Run(() => ((Button)page.Controls.Find("btnOK", true)[0]).PerformClick());
+            Ui.WaitFor(() => Ui.Field(form, "serialOptionForm") == null, "the dialog to close");
+            Communicator opened = Ui.Run(() => (Communicator)Ports(form)[port]);
+            device.Watch(opened);
+            return opened;
+        }
 
-            // 연결관리 again: the converter has its tab, 컨버터추가 adds one free tab at a time
-            ClickMenu(form, "tsmiConnect");
-            dialog = Ui.WaitForForm<SerialOptionForm>();
-            TabControl tabs = Item<TabControl>(dialog, "tbcSerial");
-            Assert.Equal(1, Ui.Run(() => tabs.TabCount));
-            Ui.Click(dialog, "btnAddConverter");
-            Ui.Click(dialog, "btnAddConverter");
-            Assert.Equal(2, Ui.Run(() => tabs.TabCount));
-
-            Ui.Run(() => tabs.SelectedIndex = 0);
-            Button disconnect = Ui.Run(() => (Button)tabs.TabPages[0].Controls.Find("btnOK", true)[0]);
+        private static Button DisconnectButton(TabControl tabs, int tab)
+        {
+            Ui.Run(() => tabs.SelectedIndex = tab);
+            Button disconnect = Ui.Run(() => (Button)tabs.TabPages[tab].Controls.Find("btnOK", true)[0]);
             Assert.Equal("연결끊기", Ui.Run(() => disconnect.Text));
-            Ui.Run(() => disconnect.PerformClick());
-            Assert.False(port.IsOpen);
-            Assert.Empty(Ports(form));
+            return disconnect;
+        }
+
+        [Fact]
+        public void Converter_dialog_connects_two_converters_and_disconnects_each_from_its_tab()
+        {
+            using (Device second = new Device())
+            {
+                SerialOptionForm dialog;
+                BriteVoForm form = Ui.OpenMainForm(out dialog);
+                Communicator port = ConnectOnTab(form, dialog, 0, device);
+                device.Report(1, 1, 0x00, 0x01, 22, 24);
+
+                // 연결관리 again: the converter has its tab, 컨버터추가 adds one free tab at a time
+                ClickMenu(form, "tsmiConnect");
+                dialog = Ui.WaitForForm<SerialOptionForm>();
+                TabControl tabs = Item<TabControl>(dialog, "tbcSerial");
+                Assert.Equal(1, Ui.Run(() => tabs.TabCount));
+                Ui.Click(dialog, "btnAddConverter");
+                Ui.Click(dialog, "btnAddConverter");
+                Assert.Equal(2, Ui.Run(() => tabs.TabCount));
+                Communicator secondPort = ConnectOnTab(form, dialog, 1, second);
+                second.Report(2, 1, 0x00, 0x01, 22, 24);
+
+                // 연결끊기 on the second tab while its button has the focus
+                ClickMenu(form, "tsmiConnect");
+                dialog = Ui.WaitForForm<SerialOptionForm>();
+                tabs = Item<TabControl>(dialog, "tbcSerial");
+                Assert.Equal(2, Ui.Run(() => tabs.TabCount));
+                Button disconnect = DisconnectButton(tabs, 1);
+                Ui.Run(() =>
+                {
+                    disconnect.Focus();
+                    disconnect.PerformClick();
+                });
+                Assert.False(secondPort.IsOpen);
+                Assert.Equal(new object[] { device.Port }, Ui.Run(() => Ports(form).Keys.Cast<object>().ToArray()));
+                Assert.Equal(1, Ui.Run(() => tabs.TabCount));
+                Assert.Equal(device.Port, Ui.Run(() => tabs.TabPages[0].Controls.Find("cbbPort", true)[0].Text));
+                device.Report(1, 1, 0x00, 0x01, 22, 24);
+
+                // the first converter's tab beside a free one
+                Ui.Click(dialog, "btnAddConverter");
+                disconnect = DisconnectButton(tabs, 0);
+                Ui.Run(() => disconnect.PerformClick());
+                Assert.False(port.IsOpen);
+                Assert.Empty(Ports(form));
+            }
         }
 
         [Fact]
