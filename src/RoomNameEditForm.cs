@@ -98,9 +98,20 @@ namespace RenroLor.Building.BriteVo
 			}
 		}
 
+		/// <summary>
+		/// 상자에 보이는 번호(최소, 최대값 안으로). Mono 의 NumericUpDown.Value 는 처음 입력한
+		/// 번호를 받지 않으므로 Value 대신 보이는 글자를 읽는다.
+		/// </summary>
+		private static byte ShownNumber(NumericUpDown box)
+		{
+			decimal number;
+			Decimal.TryParse(box.Text, out number);
+			return (byte)Math.Max(box.Minimum, Math.Min(box.Maximum, number));
+		}
+
 		private void ShowRoomName()
 		{
-			txtName.Text = GetRoomName((byte)nudGroup.Value, (byte)nudRoom.Value) ?? "";
+			txtName.Text = GetRoomName(ShownNumber(nudGroup), ShownNumber(nudRoom)) ?? "";
 		}
 
 		private void nudRoomNo_ValueChanged(object sender, EventArgs e)
@@ -110,13 +121,13 @@ namespace RenroLor.Building.BriteVo
 
 		private void btnSave_Click(object sender, EventArgs e)
 		{
-			SaveRoomName((byte)nudGroup.Value, (byte)nudRoom.Value, txtName.Text.Trim().Replace("\t", " "));
+			SaveRoomName(ShownNumber(nudGroup), ShownNumber(nudRoom), txtName.Text.Trim().Replace("\t", " "));
 			ShowRoomName();
 		}
 
 		private void btnDelete_Click(object sender, EventArgs e)
 		{
-			SaveRoomName((byte)nudGroup.Value, (byte)nudRoom.Value, "");
+			SaveRoomName(ShownNumber(nudGroup), ShownNumber(nudRoom), "");
 			ShowRoomName();
 		}
 
@@ -159,6 +170,7 @@ namespace RenroLor.Building.BriteVo
 			nudGroup.Size = new Size(60, 21);
 			nudGroup.TabIndex = 1;
 			nudGroup.ValueChanged += new EventHandler(nudRoomNo_ValueChanged);
+			nudGroup.TextChanged += new EventHandler(nudRoomNo_ValueChanged);
 			// 
 			// lblRoom
 			// 
@@ -179,6 +191,7 @@ namespace RenroLor.Building.BriteVo
 			nudRoom.TabIndex = 3;
 			nudRoom.Value = new decimal(new int[] { 1, 0, 0, 0 });
 			nudRoom.ValueChanged += new EventHandler(nudRoomNo_ValueChanged);
+			nudRoom.TextChanged += new EventHandler(nudRoomNo_ValueChanged);
 			// 
 			// lblName
 			// 

@@ -27,8 +27,9 @@ namespace BriteVo.Tests
         {
             Ui.Post(() => ((ToolStripMenuItem)Ui.Field(form, "roomNameEditToolStripMenuItem")).PerformClick());
             RoomNameEditForm edit = Ui.WaitForForm<RoomNameEditForm>();
-            Ui.Run(() => ((NumericUpDown)Ui.Field(edit, "nudGroup")).Value = groupNo);
-            Ui.Run(() => ((NumericUpDown)Ui.Field(edit, "nudRoom")).Value = roomNo);
+            // typed into the boxes' text fields, as a user types, not set through Value
+            Ui.Run(() => ((Control)Ui.Field(edit, "nudGroup")).Controls.OfType<TextBox>().Single().Text = groupNo.ToString());
+            Ui.Run(() => ((Control)Ui.Field(edit, "nudRoom")).Controls.OfType<TextBox>().Single().Text = roomNo.ToString());
             return edit;
         }
 
