@@ -114,7 +114,7 @@ namespace RenroLor.Building.BriteVo
 			txtName.Text = GetRoomName(ShownNumber(nudGroup), ShownNumber(nudRoom)) ?? "";
 		}
 
-		private void nudRoomNo_ValueChanged(object sender, EventArgs e)
+		private void nudRoomNo_TextChanged(object sender, EventArgs e)
 		{
 			ShowRoomName();
 		}
@@ -169,8 +169,7 @@ namespace RenroLor.Building.BriteVo
 			nudGroup.Name = "nudGroup";
 			nudGroup.Size = new Size(60, 21);
 			nudGroup.TabIndex = 1;
-			nudGroup.ValueChanged += new EventHandler(nudRoomNo_ValueChanged);
-			nudGroup.TextChanged += new EventHandler(nudRoomNo_ValueChanged);
+			nudGroup.TextChanged += new EventHandler(nudRoomNo_TextChanged);
 			// 
 			// lblRoom
 			// 
@@ -190,8 +189,7 @@ namespace RenroLor.Building.BriteVo
 			nudRoom.Size = new Size(60, 21);
 			nudRoom.TabIndex = 3;
 			nudRoom.Value = new decimal(new int[] { 1, 0, 0, 0 });
-			nudRoom.ValueChanged += new EventHandler(nudRoomNo_ValueChanged);
-			nudRoom.TextChanged += new EventHandler(nudRoomNo_ValueChanged);
+			nudRoom.TextChanged += new EventHandler(nudRoomNo_TextChanged);
 			// 
 			// lblName
 			// 
