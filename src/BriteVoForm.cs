@@ -43,9 +43,10 @@ namespace RenroLor.Building.BriteVo {
         private DataSendCallback dataSendDelegate = null;              // 컨버터의 송신 데이터 처리 콜백
 
         /// <summary>
-        /// Both tables are wrapped with Synchronized because the serial receive callback and the
-        /// System.Timers timers touch them off the UI thread. serialPortHash is keyed by port name;
-        /// groupControlHash is keyed by a boxed byte group number.
+        /// Both tables are wrapped with Synchronized. The serial notifications and the timers run on
+        /// the form's thread, so no foreach over them meets a change from another thread.
+        /// serialPortHash is keyed by port name; groupControlHash is keyed by a boxed byte group
+        /// number.
         /// </summary>
         private Hashtable serialPortHash = null;                            // 시리얼 통신 포트 객체 해시
         private Hashtable groupControlHash = null;                         // 그룹 제어패널 해시
@@ -96,8 +97,9 @@ namespace RenroLor.Building.BriteVo {
             dataSendDelegate = new DataSendCallback(IgnoreSendData);
 
             // AutoReset false means one Elapsed per Start. Each MouseUp re-arms it, and each
-            // MouseDown cancels a pending send.
+            // MouseDown cancels a pending send. Like every timer here it fires on the form's thread.
             controlTimer = new Timer(2000);
+            controlTimer.SynchronizingObject = this;
             controlTimer.Elapsed += new ElapsedEventHandler(ControlTemp);
             controlTimer.AutoReset = false;               // 한번만 실행후 자동으로 Stop 시킴
             controlTimer.Enabled = false;                 // 타이머가 생성되면서 실행되는 것 방지
@@ -141,6 +143,7 @@ namespace RenroLor.Building.BriteVo {
 
             // 난방제어 데이터 수신 시간 체크 타이머
             roomRxCheckTimer = new Timer(10000);
+            roomRxCheckTimer.SynchronizingObject = this;
             roomRxCheckTimer.Elapsed += new ElapsedEventHandler(CheckRoomControlRx);
             roomRxCheckTimer.AutoReset = true;
             roomRxCheckTimer.Enabled = false;             // 타이머가 생성되면서 실행되는 것 방지
@@ -719,8 +722,8 @@ namespace RenroLor.Building.BriteVo {
                     groupControl = (GroupControl)de.Value;
                     groupControl.CheckRoomControlRx();
                     if(groupControl.RoomCount == 0) {
-                        // Removal from pnlMain goes through Invoke because this runs on a timer
-                        // thread.
+                        // Removal from pnlMain goes through Invoke, which runs it at once on the
+                        // form's thread, where the timer fires.
                         this.Invoke(new DeleteControlDelegate(pnlMain.Controls.Remove), new object[] { groupControl });
                         delTemp.Add(groupControl);
                     }
@@ -881,6 +884,7 @@ namespace RenroLor.Building.BriteVo {
 
             // 타이머 시작
             tempUpDownTimer = new Timer(300);
+            tempUpDownTimer.SynchronizingObject = this;
             tempUpDownTimer.Elapsed += new ElapsedEventHandler(UpTempSet);
             tempUpDownTimer.AutoReset = true;
             tempUpDownTimer.Start();
@@ -945,6 +949,7 @@ namespace RenroLor.Building.BriteVo {
 
             // 타이머 시작
             tempUpDownTimer = new Timer(300);
+            tempUpDownTimer.SynchronizingObject = this;
             tempUpDownTimer.Elapsed += new ElapsedEventHandler(DownTempSet);
             tempUpDownTimer.AutoReset = true;
             tempUpDownTimer.Start();

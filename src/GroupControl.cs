@@ -52,8 +52,9 @@ namespace RenroLor.Building.BriteVo
             roomControlHash = Hashtable.Synchronized(new Hashtable());
 
             // One-shot, 2 s after the +/- button is released, it sends the shown setpoint. Each
-            // new press stops it, so only the last value is sent.
+            // new press stops it, so only the last value is sent. It fires on this control's thread.
             controlTimer = new System.Timers.Timer(2000);
+            controlTimer.SynchronizingObject = this;
             controlTimer.Elapsed += new ElapsedEventHandler(ControlTemp);
             controlTimer.AutoReset = false;
             controlTimer.Enabled = false;
@@ -61,8 +62,8 @@ namespace RenroLor.Building.BriteVo
 
         private void GroupControl_Load(object sender, EventArgs e)
         {
-            // This turns off the cross-thread check for every control in the process. The labels
-            // are written from timer threads and from callers of UpdateRoomControl without Invoke.
+            // This turns off the cross-thread check for every control in the process. The timers
+            // fire on this control's thread and UpdateRoomControl is called on the form's thread.
             Control.CheckForIllegalCrossThreadCalls = false;
 
             // 그룹패널의 컨트롤 초기화
@@ -471,9 +472,10 @@ namespace RenroLor.Building.BriteVo
 
             lblTempSet.Text = setTemp + "";
 
-            // Repeats every 300 ms while the button is held. Elapsed runs on a pool thread, not
-            // the UI thread.
+            // Repeats every 300 ms while the button is held. Elapsed runs on this control's
+            // thread.
             tempUpDownTimer = new System.Timers.Timer(300);
+            tempUpDownTimer.SynchronizingObject = this;
             tempUpDownTimer.Elapsed += new ElapsedEventHandler(UpTempSet);
             tempUpDownTimer.AutoReset = true;
             tempUpDownTimer.Start();
@@ -539,6 +541,7 @@ namespace RenroLor.Building.BriteVo
             lblTempSet.Text = setTemp + "";
 
             tempUpDownTimer = new System.Timers.Timer(300);
+            tempUpDownTimer.SynchronizingObject = this;
             tempUpDownTimer.Elapsed += new ElapsedEventHandler(DownTempSet);
             tempUpDownTimer.AutoReset = true;
             tempUpDownTimer.Start();

@@ -371,8 +371,9 @@ namespace RenroLor.Building.BriteVo {
 			Reset();
 
 			// Starts disabled. Only releasing + or - starts it, and AutoReset false makes it fire
-			// once per start.
+			// once per start, on this control's thread.
 			controlTimer = new System.Timers.Timer(2000);
+			controlTimer.SynchronizingObject = this;
 			controlTimer.Elapsed += new ElapsedEventHandler(SendTempControl);
 			controlTimer.AutoReset = false;
 			controlTimer.Enabled = false;		
@@ -764,8 +765,9 @@ namespace RenroLor.Building.BriteVo {
 			
 			//  마우스 누른 상태면 Up 타이머 발생
 			tempUpDownTimer = new System.Timers.Timer(300);
-			// Each press creates a fresh 300 ms auto-repeating timer that keeps stepping while the
-			// button is held.
+			// Each press creates a fresh 300 ms auto-repeating timer that keeps stepping, on this
+			// control's thread, while the button is held.
+			tempUpDownTimer.SynchronizingObject = this;
 			tempUpDownTimer.Elapsed += new ElapsedEventHandler(UpTempSet);
 			tempUpDownTimer.AutoReset = true;
 			tempUpDownTimer.Start();
@@ -839,6 +841,7 @@ namespace RenroLor.Building.BriteVo {
 
 			// 마우스 누른 상태면 Down 타이머 발생
 			tempUpDownTimer = new System.Timers.Timer(300);
+			tempUpDownTimer.SynchronizingObject = this;
 			tempUpDownTimer.Elapsed += new ElapsedEventHandler(DownTempSet);
 			tempUpDownTimer.AutoReset = true;
 			tempUpDownTimer.Start();

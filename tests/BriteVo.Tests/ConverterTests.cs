@@ -232,6 +232,17 @@ namespace BriteVo.Tests
             Assert.Equal("26", Ui.Text(room, "lblTempSet"));
             Assert.Null(device.ReadControl(1200));
             Assert.Equal(Frames.Control(1, 2, 2, 1, 26), device.ReadControl());
+
+            // held and released while the window's thread is busy: the repeat and the send wait
+            // for that thread, so nothing changes under it, and what is sent is what is shown
+            Ui.Run(() =>
+            {
+                Ui.Press(room, "btnUp", 700);
+                Thread.Sleep(2300);
+                Assert.Equal("27", Ui.Text(room, "lblTempSet"));
+                Assert.Equal((byte)26, Ui.Field(room, "tempSet"));
+            });
+            Assert.Equal(Ui.Text(room, "lblTempSet"), device.ReadControl()[11].ToString());
         }
 
         [Fact]
@@ -258,6 +269,14 @@ namespace BriteVo.Tests
             Assert.Equal("40", Ui.Text(group, "lblTempSet"));
             Assert.Equal(Frames.Control(4, 0xFF, 2, 1, 40), device.ReadControl());
             Assert.Equal("40", Ui.Text(Room(group, 1), "lblTempSet"));
+
+            // the repeat waits for the window's thread while it is busy
+            Ui.Run(() =>
+            {
+                Ui.Press(group, "btnDown", 700);
+                Assert.Equal("39", Ui.Text(group, "lblTempSet"));
+            });
+            Assert.Equal(Ui.Text(group, "lblTempSet"), device.ReadControl()[11].ToString());
         }
 
         [Fact]
@@ -342,6 +361,16 @@ namespace BriteVo.Tests
             device.Report(7, 1, 0x00, 0x01, 22, 24);
             device.Report(7, 3, 0x00, 0x01, 22, 24);
             GroupControl group = Group(form, 7);
+
+            // the watch's own timer runs on the window's thread: no check lands while it is busy
+            System.Timers.Timer watch = Ui.Run(() => (System.Timers.Timer)Ui.Field(form, "roomRxCheckTimer"));
+            Ui.Run(() =>
+            {
+                watch.Interval = 100;
+                Thread.Sleep(500);
+                Assert.Equal(0, Room(group, 3).SecondsAfterLastRx);
+            });
+            Ui.Run(() => watch.Interval = 10000);
 
             for (int check = 0; check < BriteVoConstants.COUNT_ROOM_RX_WAIT + 1; check++)
             {
