@@ -14,7 +14,7 @@ namespace RenroLor.Building.BriteVo
         #region 지역변수
         private byte groupNo;
         private int maxWidth;
-        private byte heatType;
+        private byte heatType = 0x01;
 
         /// <summary>
         /// Keyed by room number as a byte, it holds live and dummy room controls. Each call is
@@ -255,8 +255,8 @@ namespace RenroLor.Building.BriteVo
                 ArrayList removeKey = new ArrayList(0);
                 RoomControl roomControl = null;
 
-                // 방 갯수만큼 Loop
-                for (int i = roomControlHash.Count; i > 0; i--)
+                // 방 번호마다 Loop: 번호가 빈 곳이 있어도 가장 높은 방부터 본다
+                for (int i = Byte.MaxValue; i > 0; i--)
                 {
                     if (roomControlHash.ContainsKey((byte)i))
                     {
@@ -347,7 +347,11 @@ namespace RenroLor.Building.BriteVo
 
                 roomControlHash.Remove(roomNo);
 
-                roomCount--;
+                // 더미는 세지 않으므로 살아 있는 방일 때만 줄인다.
+                if (roomControl.IsDummy() == false)
+                {
+                    roomCount--;
+                }
                 lblGroupLiveCount.Text = roomCount.ToString();
 
                 // ArrangeRoomControl reads the last control's height, so it runs only when one
@@ -454,7 +458,7 @@ namespace RenroLor.Building.BriteVo
             setTemp++;
 
             // Limits are 10 to 40 for type 0x01 and 30 to 60 for type 0x02. Before any frame
-            // arrives heatType is 0 and neither limit applies.
+            // arrives heatType is 0x01.
             if (heatType == 0x01)
             {
                 if (setTemp > 40)

@@ -381,6 +381,9 @@ namespace BriteVo.Tests
             Assert.False(Room(group, 3).IsDummy());
             Assert.Equal(1, group.RoomCount);
 
+            // room 4 above the gap that deleting room 3 leaves is still watched
+            device.Report(7, 4, 0x00, 0x01, 22, 24);
+            Ui.Run(() => group.DeleteRoomControl(3));
             for (int check = 0; check < BriteVoConstants.COUNT_ROOM_RX_WAIT + 1; check++)
             {
                 Ui.Run(() => form.CheckRoomControlRx(null, null));
