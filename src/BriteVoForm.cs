@@ -913,7 +913,7 @@ namespace RenroLor.Building.BriteVo {
 
         // 각방 온도 증가 Up 버튼을 떼었을 때 발생하는 event
         private void btnUp_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) {
-            tempUpDownTimer.Stop();
+            tempUpDownTimer.Dispose();
 
             // Re-arms the 2-second one-shot that sends the final value.
             controlTimer.Start();
@@ -978,7 +978,7 @@ namespace RenroLor.Building.BriteVo {
 
         // 각방 온도 감소 버튼을 떼었을 때 발생하는 event
         private void btnDown_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) {
-            tempUpDownTimer.Stop();
+            tempUpDownTimer.Dispose();
 
             controlTimer.Start();
         }

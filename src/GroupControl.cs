@@ -511,7 +511,7 @@ namespace RenroLor.Building.BriteVo
         private void btnUp_MouseUp(object sender, MouseEventArgs e)
         {
             // Releasing stops the repeat and starts the 2 s countdown to send.
-            tempUpDownTimer.Stop();
+            tempUpDownTimer.Dispose();
             controlTimer.Start();
         }
 
@@ -576,7 +576,7 @@ namespace RenroLor.Building.BriteVo
 
         private void btnDown_MouseUp(object sender, MouseEventArgs e)
         {
-            tempUpDownTimer.Stop();
+            tempUpDownTimer.Dispose();
             controlTimer.Start();
         }
 

@@ -65,11 +65,15 @@ namespace RenroLor.Building.BriteVo {
 		System.Timers.Timer tempUpDownTimer;
 
 		/// <summary>
-		/// components is disposed only when it was assigned and disposal is explicit.
+		/// components is disposed only when it was assigned and disposal is explicit; the send
+		/// timer with every explicit disposal.
 		/// </summary>
 		protected override void Dispose(bool disposing) {
 			if (disposing && (components != null)) {
 				components.Dispose();
+			}
+			if (disposing) {
+				controlTimer.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -805,7 +809,7 @@ namespace RenroLor.Building.BriteVo {
 		/// </summary>
 		private void btnUp_MouseUp(object sender, MouseEventArgs e) {
 			//  마우스 때면 Up 타이머 멈춤
-			tempUpDownTimer.Stop();
+			tempUpDownTimer.Dispose();
 			controlTimer.Start();
 			// 온도 전송
 		}
@@ -878,7 +882,7 @@ namespace RenroLor.Building.BriteVo {
 		/// </summary>
 		private void btnDown_MouseUp(object sender, MouseEventArgs e) {
 			//  마우스 때면 Down 타이머 멈춤
-			tempUpDownTimer.Stop();
+			tempUpDownTimer.Dispose();
 			controlTimer.Start();
 			// 온도 전송
 		}
