@@ -180,7 +180,8 @@ namespace RenroLor.Building.BriteVo
 
         private void cbbPort_DropDown(object sender, EventArgs e)
         {
-            // In disconnect mode, the single connected port is kept and no rescan happens.
+            // In disconnect mode, the single connected port is kept and no rescan happens. After
+            // a disconnect on this tab every drop-down rescans.
             if (portName == null)
             {
                 SearchSerialPort();
@@ -194,10 +195,10 @@ namespace RenroLor.Building.BriteVo
             {
                 common.Logger.log.Debug("[" + this + "] $ " + "Connect Button : " + btnOK.Text);
 
-                // SelectedItem must not be null here, or ToString throws.
-                if (!cbbPort.SelectedItem.ToString().Equals(ERROR_NO_COM_PORT))
+                // The combo's text is the picked or typed port; with none, nothing is connected.
+                if (cbbPort.Text.Length > 0 && !cbbPort.Text.Equals(ERROR_NO_COM_PORT))
                 {
-                    ownerForm.Connect(cbbPort.SelectedItem.ToString());
+                    ownerForm.Connect(cbbPort.Text);
                 }
                 else
                 {
@@ -206,10 +207,11 @@ namespace RenroLor.Building.BriteVo
             }
             else
             {
-                ownerForm.Disconnect(cbbPort.SelectedItem.ToString());
-                // Rescans after disconnect so the list shows free ports again. portName is left
-                // set, so the rescan tries to reselect it.
+                ownerForm.Disconnect(portName);
+                // Rescans after disconnect so the list shows free ports again. The rescan
+                // reselects portName, which is then cleared so later drop-downs rescan.
                 SearchSerialPort();
+                portName = null;
                 cbbPort.Focus();
                 btnOK.Text = BUTTON_TEXT_CONNECT;
             }

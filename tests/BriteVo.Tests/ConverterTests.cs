@@ -112,14 +112,19 @@ namespace BriteVo.Tests
         /// <summary>
         /// Picks the device's port on the tab, presses 연결 and watches the port it opens.
         /// </summary>
-        private static Communicator ConnectOnTab(BriteVoForm form, SerialOptionForm dialog, int tab, Device device)
+        private static Communicator ConnectOnTab(BriteVoForm form, SerialOptionForm dialog, int tab, Device device, bool typed = false)
         {
             string port = device.Port;
             TabPage page = Ui.Run(() => Item<TabControl>(dialog, "tbcSerial").TabPages[tab]);
             ComboBox ports = Ui.Run(() => (ComboBox)page.Controls.Find("cbbPort", true)[0]);
             int index = Ui.Run(() => ports.Items.Cast<object>().Select(i => i.ToString()).ToList().IndexOf(port));
             Assert.True(index >= 0, port + " is not listed");
-            Ui.Run(() => ports.SelectedIndex = index);
+            Ui.Run(() => ports.SelectedIndex = typed ? -1 : index);
+            if (typed)
+            {
+                // into the combo's edit box (Mono's textbox_ctrl), as a user types: nothing is selected
+                Ui.Run(() => ((TextBox)Ui.Field(ports, "textbox_ctrl")).Text = port);
+            }
             Ui.Run(() => ((Button)page.Controls.Find("btnOK", true)[0]).PerformClick());
             Ui.WaitFor(() => Ui.Field(form, "serialOptionForm") == null, "the dialog to close");
             Communicator opened = Ui.Run(() => (Communicator)Ports(form)[port]);
@@ -153,7 +158,7 @@ namespace BriteVo.Tests
                 Ui.Click(dialog, "btnAddConverter");
                 Ui.Click(dialog, "btnAddConverter");
                 Assert.Equal(2, Ui.Run(() => tabs.TabCount));
-                Communicator secondPort = ConnectOnTab(form, dialog, 1, second);
+                Communicator secondPort = ConnectOnTab(form, dialog, 1, second, true);
                 second.Report(2, 1, 0x00, 0x01, 22, 24);
 
                 // 연결끊기 on the second tab while its button has the focus
