@@ -146,6 +146,8 @@ namespace RenroLor.Building.BriteVo {
                         sw.WriteLine(Application.ProductName + ".exe");
                         sw.WriteLine("KDUpdater.exe");
                     } catch {
+                        // 파일을 만들지 못하면 실패로 끝낸다.
+                        Environment.ExitCode = 1;
                     } finally {
                         if (sw != null) sw.Close();
                         if (fs != null) fs.Close();
@@ -160,8 +162,8 @@ namespace RenroLor.Building.BriteVo {
 
                     try {
                         if (args.Length > 2 && strBackupFile != null && strNewFile != null && File.Exists(strBackupFile) && File.Exists(strNewFile)) {
-                            File.Delete(strBackupFile);
-                            File.Copy(strNewFile, strBackupFile);
+                            // 덮어쓰는 복사가 실패하면 백업 파일은 그대로 남는다.
+                            File.Copy(strNewFile, strBackupFile, true);
                             File.Delete(strNewFile);
                         }
                     } catch {

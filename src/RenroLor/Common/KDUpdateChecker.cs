@@ -54,9 +54,10 @@ namespace RenroLor.Common
         /// <param name="updateInfoLocalFileName">업데이트 정보 파일명</param>
         public bool ReadConfigFile(string updateInfoLocalFileName)
         {
+            FileStream fs = null;
             try
             {
-                FileStream fs = new FileStream(updateInfoLocalFileName, FileMode.Open, FileAccess.Read);
+                fs = new FileStream(updateInfoLocalFileName, FileMode.Open, FileAccess.Read);
                 StreamReader sr = new StreamReader(fs);
 
                 // The file must hold at least three lines in this fixed order: server URL, version
@@ -74,6 +75,10 @@ namespace RenroLor.Common
                 // An exception leaves any properties already assigned from earlier lines in place.
                 return false;
             }
+            finally
+            {
+                if (fs != null) fs.Close();
+            }
 
             return true;
         }
@@ -85,13 +90,14 @@ namespace RenroLor.Common
         /// <returns>newVersion(true:신규버전 있음, false:신규버전 없음)</returns>
         public bool IsNewUpdateExists(Version currentVersion)
         {
+            System.IO.Stream dataStream = null;
             try
             {
 
                 // 업데이트 서버와 버전파일이 존재하면
                 if (this.UPDATE_SERVER_URL != null && this.VERSION_INFO_FILE != null)
                 {
-                    System.IO.Stream dataStream = webClient.OpenRead(new Uri(UPDATE_SERVER_URL + VERSION_INFO_FILE));
+                    dataStream = webClient.OpenRead(new Uri(UPDATE_SERVER_URL + VERSION_INFO_FILE));
 
                     if (dataStream != null)
                     {
@@ -130,6 +136,10 @@ namespace RenroLor.Common
                 // Network, URI and parse failures all collapse to false, so callers cannot tell
                 // "up to date" from "check failed".
                 return false;
+            }
+            finally
+            {
+                if (dataStream != null) dataStream.Close();
             }
         }
     }
