@@ -73,11 +73,12 @@ namespace RenroLor.Building.BriteVo
         {
             if (showFlag && showRx)
             {
-                // Rx rows are listed only when bytes 1 to 4 are B0 00 A0 00. This indexes data[4],
-                // so shorter packets throw.
+                // Rx rows are listed only when bytes 1 to 4 are B0 00 A0 00, so shorter packets
+                // are not listed.
                 if (showPCOnly)
                 {
-                    if (data[1] == 0xB0 &&
+                    if (data.Length > 4 &&
+                        data[1] == 0xB0 &&
                         data[2] == 0x00 &&
                         data[3] == 0xA0 &&
                         data[4] == 0x00)
