@@ -119,11 +119,18 @@ namespace BriteVo.Tests
             ComboBox ports = Ui.Run(() => (ComboBox)page.Controls.Find("cbbPort", true)[0]);
             int index = Ui.Run(() => ports.Items.Cast<object>().Select(i => i.ToString()).ToList().IndexOf(port));
             Assert.True(index >= 0, port + " is not listed");
-            Ui.Run(() => ports.SelectedIndex = typed ? -1 : index);
             if (typed)
             {
                 // into the combo's edit box (Mono's textbox_ctrl), as a user types: nothing is selected
-                Ui.Run(() => ((TextBox)Ui.Field(ports, "textbox_ctrl")).Text = port);
+                Ui.Run(() =>
+                {
+                    ports.SelectedIndex = -1;
+                    ((TextBox)Ui.Field(ports, "textbox_ctrl")).Text = port;
+                });
+            }
+            else
+            {
+                Ui.Run(() => ports.SelectedIndex = index);
             }
             Ui.Run(() => ((Button)page.Controls.Find("btnOK", true)[0]).PerformClick());
             Ui.WaitFor(() => Ui.Field(form, "serialOptionForm") == null, "the dialog to close");
