@@ -266,9 +266,9 @@ namespace RenroLor.Building.BriteVo
                         if (roomControl.IsDummy() == false)
                         {
                             // 방별 마지막 수신후 경과값을 증가하다가 12를 넘어갈 경우
-                            roomControl.SecondsAfterLastRx += 1;
+                            roomControl.ChecksAfterLastRx += 1;
 
-                            if (roomControl.SecondsAfterLastRx > 12)
+                            if (roomControl.ChecksAfterLastRx > 12)
                             {
                                 // removeKey holds strings, so the neighbour test compares against
                                 // the string form. A room whose only upper neighbour is being

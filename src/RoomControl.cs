@@ -47,7 +47,7 @@ namespace RenroLor.Building.BriteVo {
 		/// Zeroed by Reset and by every SetState; the public property lets the owner read and
 		/// advance it.
 		/// </summary>
-		int secondsAfterLastRx;
+		int checksAfterLastRx;
 
 		/// <summary>
 		/// Must be assigned through ControlSender before any button is used, because every send
@@ -451,9 +451,9 @@ namespace RenroLor.Building.BriteVo {
 			set { controlSender = value; }
 		}
 
-		public int SecondsAfterLastRx {
-			get { return secondsAfterLastRx; }
-			set { secondsAfterLastRx = value; }
+		public int ChecksAfterLastRx {
+			get { return checksAfterLastRx; }
+			set { checksAfterLastRx = value; }
 		}
 
 		/// <summary>
@@ -461,7 +461,7 @@ namespace RenroLor.Building.BriteVo {
 		/// until RefreshControl runs.
 		/// </summary>
 		public void Reset() {
-			secondsAfterLastRx = 0;
+			checksAfterLastRx = 0;
 			groupNo = 0;
 			roomNo = 0;
 			power = false;
@@ -483,7 +483,7 @@ namespace RenroLor.Building.BriteVo {
 			// 목표 온도
 						
 			// 가비지 컬렉팅 시간을 줄인다
-			secondsAfterLastRx = 0;
+			checksAfterLastRx = 0;
 
 			// 오류
 			error = ((state & 0x01) == 0x00) ? false : true;

@@ -380,7 +380,7 @@ namespace BriteVo.Tests
             {
                 watch.Interval = 100;
                 Thread.Sleep(500);
-                Assert.Equal(0, Room(group, 3).SecondsAfterLastRx);
+                Assert.Equal(0, Room(group, 3).ChecksAfterLastRx);
             });
             Ui.Run(() => watch.Interval = 10000);
 
