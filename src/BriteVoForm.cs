@@ -105,41 +105,41 @@ namespace RenroLor.Building.BriteVo {
             controlTimer.Enabled = false;                 // 타이머가 생성되면서 실행되는 것 방지
 
             // ack message 생성
-            ack = new byte[14];
-            ack[0] = (byte)0xaa; // STX1
-            ack[1] = (byte)0xa0; // STX2
-            ack[2] = (byte)0x00; // Source No
-            ack[3] = (byte)0xb0; // Dest No
-            ack[4] = (byte)0x00; // Message Type
-            ack[5] = (byte)0x02; // Len
-            ack[6] = (byte)0xfe;
-            ack[7] = (byte)0xfe;
-            ack[8] = (byte)0xfe;
-            ack[9] = (byte)0xfe;
-            ack[10] = (byte)0xfe;
-            ack[11] = (byte)0xfe;
-            ack[12] = (byte)0xfe;
+            ack = new byte[BriteVoConstants.PACKET_LENGTH];
+            ack[0] = BriteVoConstants.PACKET_STX; // STX1
+            ack[1] = BriteVoConstants.PACKET_ID_PC; // STX2
+            ack[2] = BriteVoConstants.PACKET_ID_PC2; // Source No
+            ack[3] = BriteVoConstants.PACKET_ID_CM; // Dest No
+            ack[4] = BriteVoConstants.PACKET_ID_CM2; // Message Type
+            ack[5] = BriteVoConstants.MSG_STATUS_CM; // Len
+            ack[6] = BriteVoConstants.PACKET_SPARE;
+            ack[7] = BriteVoConstants.PACKET_SPARE;
+            ack[8] = BriteVoConstants.PACKET_SPARE;
+            ack[9] = BriteVoConstants.PACKET_SPARE;
+            ack[10] = BriteVoConstants.PACKET_SPARE;
+            ack[11] = BriteVoConstants.PACKET_SPARE;
+            ack[12] = BriteVoConstants.PACKET_SPARE;
             // The ack content never changes, so its checksum is computed once here. control gets
             // its checksum in SendControl before every send.
             AddCheckSum(ack);
 
             // 제어 message 생성
-            control = new byte[14];
-            control[0] = (byte)0xaa;	    // STX1
-            control[1] = (byte)0xa0;		// STX2
-            control[2] = (byte)0x00;									// Source No
-            control[3] = (byte)0xB0;									// Dest No
-            control[4] = (byte)0x00;									// Message Type
-            control[5] = (byte)0x82;		    // Command Type send
-            control[6] = (byte)0xfe;									// Group No
-            control[7] = (byte)0xfe;									// Room No
-            control[8] = (byte)0xfe;									// p1
-            control[9] = (byte)0xfe;									// p2
-            control[10] = (byte)0xfe;									// p3
-            control[11] = (byte)0xfe;									// p4
+            control = new byte[BriteVoConstants.PACKET_LENGTH];
+            control[0] = BriteVoConstants.PACKET_STX;	    // STX1
+            control[1] = BriteVoConstants.PACKET_ID_PC;		// STX2
+            control[2] = BriteVoConstants.PACKET_ID_PC2;									// Source No
+            control[3] = BriteVoConstants.PACKET_ID_CM;									// Dest No
+            control[4] = BriteVoConstants.PACKET_ID_CM2;									// Message Type
+            control[5] = BriteVoConstants.MSG_CONTROL_CM;		    // Command Type send
+            control[6] = BriteVoConstants.PACKET_SPARE;									// Group No
+            control[7] = BriteVoConstants.PACKET_SPARE;									// Room No
+            control[8] = BriteVoConstants.PACKET_SPARE;									// p1
+            control[9] = BriteVoConstants.PACKET_SPARE;									// p2
+            control[10] = BriteVoConstants.PACKET_SPARE;									// p3
+            control[11] = BriteVoConstants.PACKET_SPARE;									// p4
             // Byte 10 (p3) and byte 12 stay 0xfe in every control message. Only bytes 6-9 and 11
             // are rewritten by SendControl.
-            control[12] = (byte)0xfe;
+            control[12] = BriteVoConstants.PACKET_SPARE;
 
             // 난방제어 데이터 수신 시간 체크 타이머
             roomRxCheckTimer = new Timer(10000);
@@ -480,7 +480,7 @@ namespace RenroLor.Building.BriteVo {
 
             try {
                 // 헤더가 14자리이고 그룹제어기 상태정보이고 체크섬이 맞을 경우 - 20121031
-                if(data.Length == 14 && data[0] == 0xaa && data[1] == 0xb0 && data[2] == 0x00 && data[3] == 0xa0 && data[4] == 0x00 && data[5] == 0x02 && VerifyCheckSum(data)) {
+                if(data.Length == BriteVoConstants.PACKET_LENGTH && data[0] == BriteVoConstants.PACKET_STX && data[1] == BriteVoConstants.PACKET_ID_CM && data[2] == BriteVoConstants.PACKET_ID_CM2 && data[3] == BriteVoConstants.PACKET_ID_PC && data[4] == BriteVoConstants.PACKET_ID_PC2 && data[5] == BriteVoConstants.MSG_STATUS_CM && VerifyCheckSum(data)) {
 
                     // 응답 메시지 송신
                     ((Communicator)serialPort).SendData(ack);
@@ -647,10 +647,10 @@ namespace RenroLor.Building.BriteVo {
                     serialPortHash.Add(portName, serialPort);
                     serialPort.PortName = portName;
                     serialPort.IndexOption = index;
-                    serialPort.STX = 0xaa;
+                    serialPort.STX = BriteVoConstants.PACKET_STX;
 
                     // 수신 데이터 고정 길이 - 20121025
-                    serialPort.ReceiveLength = 14;
+                    serialPort.ReceiveLength = BriteVoConstants.PACKET_LENGTH;
 
                     // serialPort 에 대한 패킷뷰어에 등록
                     if(packetViewerForm != null)

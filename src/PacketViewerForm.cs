@@ -78,10 +78,10 @@ namespace RenroLor.Building.BriteVo
                 if (showPCOnly)
                 {
                     if (data.Length > 4 &&
-                        data[1] == 0xB0 &&
-                        data[2] == 0x00 &&
-                        data[3] == 0xA0 &&
-                        data[4] == 0x00)
+                        data[1] == BriteVoConstants.PACKET_ID_CM &&
+                        data[2] == BriteVoConstants.PACKET_ID_CM2 &&
+                        data[3] == BriteVoConstants.PACKET_ID_PC &&
+                        data[4] == BriteVoConstants.PACKET_ID_PC2)
                     {
                         // Row layout: time, direction, one hex cell per byte, then the port name.
                         // A 6-byte packet gives 9 cells.
