@@ -795,7 +795,7 @@ namespace RenroLor.Building.BriteVo {
         private void btnAllOn_Click(object sender, EventArgs e) {
             if(groupControlHash.Count > 0) {
                 // "전체전원", "ON"
-                SendControlToAllPort(0x80, Byte.MaxValue, 0x01, 0x01, 0xfe);
+                SendControlToAllPort(BriteVoConstants.PACKET_ALL_GROUP, Byte.MaxValue, BriteVoConstants.CONTROL_TYPE_POWER, BriteVoConstants.CONTROL_POWER_ON, BriteVoConstants.PACKET_SPARE);
 
                 GroupControl gTemp = null;
 
@@ -809,7 +809,7 @@ namespace RenroLor.Building.BriteVo {
         private void btnAllOff_Click(object sender, EventArgs e) {
             if(groupControlHash.Count > 0) {
                 // "전체전원", "OFF"
-                SendControlToAllPort(0x80, Byte.MaxValue, 0x01, 0x00, 0xfe);
+                SendControlToAllPort(BriteVoConstants.PACKET_ALL_GROUP, Byte.MaxValue, BriteVoConstants.CONTROL_TYPE_POWER, BriteVoConstants.CONTROL_POWER_OFF, BriteVoConstants.PACKET_SPARE);
 
                 GroupControl gTemp = null;
 
@@ -824,7 +824,7 @@ namespace RenroLor.Building.BriteVo {
             if(groupControlHash.Count > 0) {
                 HeatForm heatForm = new HeatForm();
                 // 0x80 is the same all-groups number used by the other all-room buttons.
-                heatForm.GroupNo = 0x80;
+                heatForm.GroupNo = BriteVoConstants.PACKET_ALL_GROUP;
                 heatForm.SetTitle("전체 난방");
                 heatForm.HeatType = heatType;
                 heatForm.StartPosition = FormStartPosition.CenterParent;
@@ -837,7 +837,7 @@ namespace RenroLor.Building.BriteVo {
         private void btnAllStop_Click(object sender, EventArgs e) {
             if(groupControlHash.Count > 0) {
                 // "전체외출"
-                SendControlToAllPort(0x80, Byte.MaxValue, 0x02, 0x03, 0xfe);
+                SendControlToAllPort(BriteVoConstants.PACKET_ALL_GROUP, Byte.MaxValue, BriteVoConstants.CONTROL_TYPE_HEAT, BriteVoConstants.CONTROL_HEAT_GOOUT, BriteVoConstants.PACKET_SPARE);
 
                 GroupControl gTemp = null;
 
@@ -988,7 +988,7 @@ namespace RenroLor.Building.BriteVo {
         /// </summary>
         public void ControlTemp(Object sender, ElapsedEventArgs e) {
             // Sends the shown setpoint to all groups and rooms.
-            SendTempControl(0x80, Byte.MaxValue, Convert.ToByte(lblTempSet.Text));
+            SendTempControl(BriteVoConstants.PACKET_ALL_GROUP, Byte.MaxValue, Convert.ToByte(lblTempSet.Text));
         }
 
         /// <summary>
@@ -999,18 +999,18 @@ namespace RenroLor.Building.BriteVo {
         /// <param name="tempSet">온도 설정값</param>
         public void SendTempControl(byte groupNo, byte roomNo, byte tempSet) {
             // Any heat type other than 0x01 is sent as 0x02.
-            byte tempHeatType = heatType == 0x01 ? (byte)0x01 : (byte)0x02;
+            byte tempHeatType = heatType == BriteVoConstants.HEAT_TYPE_TEMP ? BriteVoConstants.CONTROL_HEAT_TEMP : BriteVoConstants.CONTROL_HEAT_WATER;
 
-            SendControlToAllPort(groupNo, roomNo, 0x02, tempHeatType, tempSet);
+            SendControlToAllPort(groupNo, roomNo, BriteVoConstants.CONTROL_TYPE_HEAT, tempHeatType, tempSet);
 
             GroupControl gTemp = null;
 
-            if(groupNo == 0x80 && roomNo == Byte.MaxValue) {
+            if(groupNo == BriteVoConstants.PACKET_ALL_GROUP && roomNo == Byte.MaxValue) {
                 if(groupControlHash.Count > 0) {
                     foreach(DictionaryEntry de in groupControlHash) {
                         gTemp = (GroupControl)de.Value;
                         // A setpoint of 0xfe is passed to the panels as 0.
-                        if(tempSet == 0xfe) {
+                        if(tempSet == BriteVoConstants.PACKET_SPARE) {
                             gTemp.FakeGroupHeat(false, 0);
                         }
                         else {
@@ -1021,7 +1021,7 @@ namespace RenroLor.Building.BriteVo {
             }
             else if(groupControlHash.ContainsKey(groupNo)) {
                 gTemp = (GroupControl)groupControlHash[groupNo];
-                if(tempSet == 0xfe) {
+                if(tempSet == BriteVoConstants.PACKET_SPARE) {
                     gTemp.FakeGroupHeat(false, 0);
                 }
                 else {
@@ -1035,7 +1035,7 @@ namespace RenroLor.Building.BriteVo {
         private void btnAllLock_Click(object sender, EventArgs e) {
             if(groupControlHash.Count > 0) {
                 // "전체잠금", "ON"
-                SendControlToAllPort(0x80, Byte.MaxValue, 0x03, 0x01, 0xfe);
+                SendControlToAllPort(BriteVoConstants.PACKET_ALL_GROUP, Byte.MaxValue, BriteVoConstants.CONTROL_TYPE_LOCK, BriteVoConstants.CONTROL_LOCK, BriteVoConstants.PACKET_SPARE);
                 GroupControl gTemp = null;
 
                 foreach(DictionaryEntry de in groupControlHash) {
@@ -1048,7 +1048,7 @@ namespace RenroLor.Building.BriteVo {
         private void btnAllUnlock_Click(object sender, EventArgs e) {
             if(groupControlHash.Count > 0) {
                 // "전체잠금", "OFF"
-                SendControlToAllPort(0x80, Byte.MaxValue, 0x03, 0x00, 0xfe);
+                SendControlToAllPort(BriteVoConstants.PACKET_ALL_GROUP, Byte.MaxValue, BriteVoConstants.CONTROL_TYPE_LOCK, BriteVoConstants.CONTROL_UNLOCK, BriteVoConstants.PACKET_SPARE);
                 GroupControl gTemp = null;
 
                 foreach(DictionaryEntry de in groupControlHash) {

@@ -367,7 +367,7 @@ namespace RenroLor.Building.BriteVo
         {
             // Command 0x01 with value 1 sets power on for all rooms. The room views are updated at
             // once instead of waiting for their next report.
-            controlSender.SendControlToAllPort((byte)groupNo, (byte)0xFF, (byte)0x01, (byte)0x01, (byte)0xFE);
+            controlSender.SendControlToAllPort(groupNo, 0xFF, BriteVoConstants.CONTROL_TYPE_POWER, BriteVoConstants.CONTROL_POWER_ON, BriteVoConstants.PACKET_SPARE);
 
             RoomControl fromRoomControl = null;
 
@@ -380,7 +380,7 @@ namespace RenroLor.Building.BriteVo
 
         private void btnGroupOff_Click(object sender, EventArgs e)
         {
-            controlSender.SendControlToAllPort((byte)groupNo, (byte)0xFF, (byte)0x01, (byte)0x00, (byte)0xFE);
+            controlSender.SendControlToAllPort(groupNo, 0xFF, BriteVoConstants.CONTROL_TYPE_POWER, BriteVoConstants.CONTROL_POWER_OFF, BriteVoConstants.PACKET_SPARE);
 
             RoomControl fromRoomControl = null;
 
@@ -394,7 +394,7 @@ namespace RenroLor.Building.BriteVo
         private void btnGroupLock_Click(object sender, EventArgs e)
         {
             // Command 0x03 sets the lock; value 1 locks, 0 unlocks.
-            controlSender.SendControlToAllPort((byte)groupNo, (byte)0xFF, (byte)0x03, (byte)0x01, (byte)0xFE);
+            controlSender.SendControlToAllPort(groupNo, 0xFF, BriteVoConstants.CONTROL_TYPE_LOCK, BriteVoConstants.CONTROL_LOCK, BriteVoConstants.PACKET_SPARE);
 
             RoomControl fromRoomControl = null;
 
@@ -407,7 +407,7 @@ namespace RenroLor.Building.BriteVo
 
         private void btnGroupUnlock_Click(object sender, EventArgs e)
         {
-            controlSender.SendControlToAllPort((byte)groupNo, (byte)0xFF, (byte)0x03, (byte)0x00, (byte)0xFE);
+            controlSender.SendControlToAllPort(groupNo, 0xFF, BriteVoConstants.CONTROL_TYPE_LOCK, BriteVoConstants.CONTROL_UNLOCK, BriteVoConstants.PACKET_SPARE);
 
             RoomControl fromRoomControl = null;
 
@@ -433,7 +433,7 @@ namespace RenroLor.Building.BriteVo
         private void btnGroupStop_Click(object sender, EventArgs e)
         {
             // Command 0x02 with value 0x03 shows every room as away with setpoint 0.
-            controlSender.SendControlToAllPort((byte)groupNo, (byte)0xFF, (byte)0x02, (byte)0x03, (byte)0xFE);
+            controlSender.SendControlToAllPort(groupNo, 0xFF, BriteVoConstants.CONTROL_TYPE_HEAT, BriteVoConstants.CONTROL_HEAT_GOOUT, BriteVoConstants.PACKET_SPARE);
 
             RoomControl fromRoomControl = null;
             foreach (DictionaryEntry target in roomControlHash)
@@ -588,9 +588,9 @@ namespace RenroLor.Building.BriteVo
         public void SendTempControl(byte tempSet)
         {
             // Any heat type other than 0x01 is sent as 0x02.
-            byte heatTypeValue = (heatType == 0x01) ? (byte)0x01 : (byte)0x02;
+            byte heatTypeValue = (heatType == BriteVoConstants.HEAT_TYPE_TEMP) ? BriteVoConstants.CONTROL_HEAT_TEMP : BriteVoConstants.CONTROL_HEAT_WATER;
 
-            controlSender.SendControlToAllPort((byte)groupNo, (byte)0xFF, (byte)0x02, heatTypeValue, tempSet);
+            controlSender.SendControlToAllPort(groupNo, 0xFF, BriteVoConstants.CONTROL_TYPE_HEAT, heatTypeValue, tempSet);
 
             RoomControl fromRoomControl = null;
             foreach (DictionaryEntry target in roomControlHash)
@@ -598,7 +598,7 @@ namespace RenroLor.Building.BriteVo
                 fromRoomControl = (RoomControl)target.Value;
 
                 // A setpoint of 0xFE is shown as 0 in each room rather than passed through.
-                if (tempSet == 0xFE)
+                if (tempSet == BriteVoConstants.PACKET_SPARE)
                 {
                     fromRoomControl.FakeHeat(false, 0x00);
                 }

@@ -705,8 +705,8 @@ namespace RenroLor.Building.BriteVo {
                         
 			// Sends the opposite of the current state: 0 turns the unit off when it is on, 1 turns
 			// it on when it is off. Command code 1 is power, with 0xFE as the last byte.
-			byte powerData = (byte)(power == true ? 0 : 1);
-			controlSender.SendControl(comPort, groupNo, roomNo, 1, powerData, 0xFE);
+			byte powerData = power == true ? BriteVoConstants.CONTROL_POWER_OFF : BriteVoConstants.CONTROL_POWER_ON;
+			controlSender.SendControl(comPort, groupNo, roomNo, BriteVoConstants.CONTROL_TYPE_POWER, powerData, BriteVoConstants.PACKET_SPARE);
 			// Flips the local state at once, without waiting for the unit; the next SetState
 			// overwrites it with the unit's report.
 			power = !power;
@@ -717,8 +717,8 @@ namespace RenroLor.Building.BriteVo {
 		private void btnLock_Click(object sender, System.EventArgs e) {			
 			// Command code 3, with 1 to lock and 0 to unlock. Unlike power, a pending temperature
 			// send is left running.
-			byte lockData = (byte)(locked == true ? 0 : 1);
-			controlSender.SendControl(comPort, groupNo, roomNo, 3, lockData, 0xFE);
+			byte lockData = locked == true ? BriteVoConstants.CONTROL_UNLOCK : BriteVoConstants.CONTROL_LOCK;
+			controlSender.SendControl(comPort, groupNo, roomNo, BriteVoConstants.CONTROL_TYPE_LOCK, lockData, BriteVoConstants.PACKET_SPARE);
 			locked = !locked;	
 			RefreshControl();
 		}
@@ -730,9 +730,9 @@ namespace RenroLor.Building.BriteVo {
 				controlTimer.Stop();
 			}
 
-			byte data = (byte)(heatType == 0x01 ? 0x01 : 0x02);
-			byte heatData = (byte)(goOut == true ? data : 0x03);   // 1:절리 2:난방 3:외출
-			controlSender.SendControl(comPort, groupNo, roomNo, 2, heatData, tempSet);
+			byte data = heatType == BriteVoConstants.HEAT_TYPE_TEMP ? BriteVoConstants.CONTROL_HEAT_TEMP : BriteVoConstants.CONTROL_HEAT_WATER;
+			byte heatData = goOut == true ? data : BriteVoConstants.CONTROL_HEAT_GOOUT;   // 1:절리 2:난방 3:외출
+			controlSender.SendControl(comPort, groupNo, roomNo, BriteVoConstants.CONTROL_TYPE_HEAT, heatData, tempSet);
 			goOut = !goOut;
 			heatState = (tempSet > temp) ? true : false;
 			RefreshControl();
@@ -890,10 +890,10 @@ namespace RenroLor.Building.BriteVo {
 		// 이벤트 소스
 		public void SendTempControl(System.Object sender, ElapsedEventArgs e) {
 			// 온도 전송
-			byte data = (byte)(heatType == 0x01 ? 0x01 : 0x02);
+			byte data = heatType == BriteVoConstants.HEAT_TYPE_TEMP ? BriteVoConstants.CONTROL_HEAT_TEMP : BriteVoConstants.CONTROL_HEAT_WATER;
 			// Command code 2 with the heat-type byte (1 or 2) and the set temperature from the
 			// label. tempSet changes only after the send, so the field matches what was sent.
-			controlSender.SendControl(comPort, groupNo, roomNo, 2, data, Convert.ToByte(lblTempSet.Text));
+			controlSender.SendControl(comPort, groupNo, roomNo, BriteVoConstants.CONTROL_TYPE_HEAT, data, Convert.ToByte(lblTempSet.Text));
 			tempSet = Convert.ToByte(lblTempSet.Text);
 			// Predicts the valve from the new setpoint until the unit reports: a setpoint of 28
 			// over a temperature of 24 shows it on.
