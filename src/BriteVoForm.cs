@@ -29,7 +29,7 @@ namespace RenroLor.Building.BriteVo {
         /// high-temperature). It sets the setpoint limits and the value sent with temperature
         /// commands, for every group, whichever room last reported.
         /// </summary>
-        private byte heatType = 0x01;
+        private byte heatType = BriteVoConstants.HEAT_TYPE_TEMP;
 
         // 세로 스크롤 너비
         private int VSCROLLBAR_WIDTH = 17;
@@ -491,7 +491,7 @@ namespace RenroLor.Building.BriteVo {
                     byte roomNo = data[7];
 
                     // 난방 타입 정보(저온 난방(온돌) : 0x01, 고온 난방(라듸에타) : 0x02)
-                    heatType = ((data[9] & 0x08) != 0) ? (byte)0x02 : (byte)0x01;
+                    heatType = ((data[9] & 0x08) != 0) ? BriteVoConstants.HEAT_TYPE_WATER : BriteVoConstants.HEAT_TYPE_TEMP;
 
                     // 난방제어 상태 UI 처리
                     GroupControl groupControl = null;
@@ -866,17 +866,17 @@ namespace RenroLor.Building.BriteVo {
             temperature++;
 
             // 온돌난방 온도 제한
-            if(heatType == 0x01) {
+            if(heatType == BriteVoConstants.HEAT_TYPE_TEMP) {
                 // Low-temperature range is 10-40 and high-temperature range is 30-60. The same
                 // limits are repeated in UpTempSet, DownTempSet and btnDown_MouseDown and must be
                 // kept in step.
-                if(temperature > 40) {
-                    temperature = 40;
+                if(temperature > BriteVoConstants.TEMP_ROOM_MAX) {
+                    temperature = BriteVoConstants.TEMP_ROOM_MAX;
                 }
             }
-            else if(heatType == 0x02) {      // 고온난방 온도 제한 - 20120328
-                if(temperature > 60) {
-                    temperature = 60;
+            else if(heatType == BriteVoConstants.HEAT_TYPE_WATER) {      // 고온난방 온도 제한 - 20120328
+                if(temperature > BriteVoConstants.TEMP_WATER_MAX) {
+                    temperature = BriteVoConstants.TEMP_WATER_MAX;
                 }
             }
 
@@ -897,14 +897,14 @@ namespace RenroLor.Building.BriteVo {
             // 온도값 증가
             temperature++;
 
-            if(heatType == 0x01) {              // 저온난방 온도 제한 - 20120328
-                if(temperature > 40) {
-                    temperature = 40;
+            if(heatType == BriteVoConstants.HEAT_TYPE_TEMP) {              // 저온난방 온도 제한 - 20120328
+                if(temperature > BriteVoConstants.TEMP_ROOM_MAX) {
+                    temperature = BriteVoConstants.TEMP_ROOM_MAX;
                 }
             }
-            else if(heatType == 0x02) {          // 고온난방 온도 제한 - 20120328
-                if(temperature > 60) {
-                    temperature = 60;
+            else if(heatType == BriteVoConstants.HEAT_TYPE_WATER) {          // 고온난방 온도 제한 - 20120328
+                if(temperature > BriteVoConstants.TEMP_WATER_MAX) {
+                    temperature = BriteVoConstants.TEMP_WATER_MAX;
                 }
             }
 
@@ -934,14 +934,14 @@ namespace RenroLor.Building.BriteVo {
             temperature--;
 
             // 온돌난방 온도 제한
-            if(heatType == 0x01) {
-                if(temperature < 10) {
-                    temperature = 10;
+            if(heatType == BriteVoConstants.HEAT_TYPE_TEMP) {
+                if(temperature < BriteVoConstants.TEMP_ROOM_MIN) {
+                    temperature = BriteVoConstants.TEMP_ROOM_MIN;
                 }
             }
-            else if(heatType == 0x02) {
-                if(temperature < 30) {
-                    temperature = 30;
+            else if(heatType == BriteVoConstants.HEAT_TYPE_WATER) {
+                if(temperature < BriteVoConstants.TEMP_WATER_MIN) {
+                    temperature = BriteVoConstants.TEMP_WATER_MIN;
                 }
             }
 
@@ -962,14 +962,14 @@ namespace RenroLor.Building.BriteVo {
             // 온도값 감소
             temperature--;
 
-            if(heatType == 0x01) {              // 저온난방 온도 제한 - 20120328
-                if(temperature < 10) {
-                    temperature = 10;
+            if(heatType == BriteVoConstants.HEAT_TYPE_TEMP) {              // 저온난방 온도 제한 - 20120328
+                if(temperature < BriteVoConstants.TEMP_ROOM_MIN) {
+                    temperature = BriteVoConstants.TEMP_ROOM_MIN;
                 }
             }
-            else if(heatType == 0x02) {          // 고온난방 온도 제한 - 20120328
-                if(temperature < 30) {
-                    temperature = 30;
+            else if(heatType == BriteVoConstants.HEAT_TYPE_WATER) {          // 고온난방 온도 제한 - 20120328
+                if(temperature < BriteVoConstants.TEMP_WATER_MIN) {
+                    temperature = BriteVoConstants.TEMP_WATER_MIN;
                 }
             }
 

@@ -14,7 +14,7 @@ namespace RenroLor.Building.BriteVo
         #region 지역변수
         private byte groupNo;
         private int maxWidth;
-        private byte heatType = 0x01;
+        private byte heatType = BriteVoConstants.HEAT_TYPE_TEMP;
 
         /// <summary>
         /// Keyed by room number as a byte, it holds live and dummy room controls. Each call is
@@ -123,7 +123,7 @@ namespace RenroLor.Building.BriteVo
                 // gives 0x02, clear gives 0x01, so 0x09 gives 0x02 and 0x01 gives 0x01. Every frame
                 // overwrites it, so the room that reported last decides it. A frame shorter than 12
                 // bytes throws and is dropped by the empty catch below.
-                heatType = ((data[9] & 0x08) != 0) ? (byte)0x02 : (byte)0x01;
+                heatType = ((data[9] & 0x08) != 0) ? BriteVoConstants.HEAT_TYPE_WATER : BriteVoConstants.HEAT_TYPE_TEMP;
 
                 RoomControl roomControl = null;
 
@@ -459,18 +459,18 @@ namespace RenroLor.Building.BriteVo
 
             // Limits are 10 to 40 for type 0x01 and 30 to 60 for type 0x02. Before any frame
             // arrives heatType is 0x01.
-            if (heatType == 0x01)
+            if (heatType == BriteVoConstants.HEAT_TYPE_TEMP)
             {
-                if (setTemp > 40)
+                if (setTemp > BriteVoConstants.TEMP_ROOM_MAX)
                 {
-                    setTemp = 40;
+                    setTemp = BriteVoConstants.TEMP_ROOM_MAX;
                 }
             }
-            else if (heatType == 0x02)
+            else if (heatType == BriteVoConstants.HEAT_TYPE_WATER)
             {
-                if (setTemp > 60)
+                if (setTemp > BriteVoConstants.TEMP_WATER_MAX)
                 {
-                    setTemp = 60;
+                    setTemp = BriteVoConstants.TEMP_WATER_MAX;
                 }
             }
 
@@ -490,18 +490,18 @@ namespace RenroLor.Building.BriteVo
             byte setTemp = Convert.ToByte(lblTempSet.Text);
             setTemp++;
 
-            if (heatType == 0x01)
+            if (heatType == BriteVoConstants.HEAT_TYPE_TEMP)
             {
-                if (setTemp > 40)
+                if (setTemp > BriteVoConstants.TEMP_ROOM_MAX)
                 {
-                    setTemp = 40;
+                    setTemp = BriteVoConstants.TEMP_ROOM_MAX;
                 }
             }
-            else if (heatType == 0x02)
+            else if (heatType == BriteVoConstants.HEAT_TYPE_WATER)
             {
-                if (setTemp > 60)
+                if (setTemp > BriteVoConstants.TEMP_WATER_MAX)
                 {
-                    setTemp = 60;
+                    setTemp = BriteVoConstants.TEMP_WATER_MAX;
                 }
             }
 
@@ -527,18 +527,18 @@ namespace RenroLor.Building.BriteVo
             byte setTemp = Convert.ToByte(lblTempSet.Text);
             setTemp--;
 
-            if (heatType == 0x01)
+            if (heatType == BriteVoConstants.HEAT_TYPE_TEMP)
             {
-                if (setTemp < 10)
+                if (setTemp < BriteVoConstants.TEMP_ROOM_MIN)
                 {
-                    setTemp = 10;
+                    setTemp = BriteVoConstants.TEMP_ROOM_MIN;
                 }
             }
-            else if (heatType == 0x02)
+            else if (heatType == BriteVoConstants.HEAT_TYPE_WATER)
             {
-                if (setTemp < 30)
+                if (setTemp < BriteVoConstants.TEMP_WATER_MIN)
                 {
-                    setTemp = 30;
+                    setTemp = BriteVoConstants.TEMP_WATER_MIN;
                 }
             }
 
@@ -556,18 +556,18 @@ namespace RenroLor.Building.BriteVo
             byte setTemp = Convert.ToByte(lblTempSet.Text);
             setTemp--;
 
-            if (heatType == 0x01)
+            if (heatType == BriteVoConstants.HEAT_TYPE_TEMP)
             {
-                if (setTemp < 10)
+                if (setTemp < BriteVoConstants.TEMP_ROOM_MIN)
                 {
-                    setTemp = 10;
+                    setTemp = BriteVoConstants.TEMP_ROOM_MIN;
                 }
             }
-            else if (heatType == 0x02)
+            else if (heatType == BriteVoConstants.HEAT_TYPE_WATER)
             {
-                if (setTemp < 30)
+                if (setTemp < BriteVoConstants.TEMP_WATER_MIN)
                 {
-                    setTemp = 30;
+                    setTemp = BriteVoConstants.TEMP_WATER_MIN;
                 }
             }
 

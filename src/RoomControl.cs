@@ -470,7 +470,7 @@ namespace RenroLor.Building.BriteVo {
 			temp = 0;
 			tempSet = 0;
 			heatState = false;
-			heatType = 1;
+			heatType = BriteVoConstants.HEAT_TYPE_TEMP;
 			goOut = false;
 			checkIn = false;
 		}
@@ -494,7 +494,7 @@ namespace RenroLor.Building.BriteVo {
 			// 밸브(화염)
 			heatState = ((heat & 0x02) == 0x00) ? false : true;
 			// 난방타입: 온수 if (heat & 0x08) == 0), 난방 if (heat & 0x08) != 0
-			heatType = ((heat & 0x08) == 0x00) ? (byte)0x01 : (byte)0x02;
+			heatType = ((heat & 0x08) == 0x00) ? BriteVoConstants.HEAT_TYPE_TEMP : BriteVoConstants.HEAT_TYPE_WATER;
 			// 외출
 			goOut = ((heat & 0x10) == 0x00) ? false : true;
 			// 실제 온도
@@ -751,13 +751,13 @@ namespace RenroLor.Building.BriteVo {
 			tempCurrent++;
 
 			// 기기 종류에 따른 온도 범위
-			if (heatType == 0x01) {   // 온수
-				if (tempCurrent > 40)
-					tempCurrent = 40;
+			if (heatType == BriteVoConstants.HEAT_TYPE_TEMP) {   // 온수
+				if (tempCurrent > BriteVoConstants.TEMP_ROOM_MAX)
+					tempCurrent = BriteVoConstants.TEMP_ROOM_MAX;
 			}
-			else if (heatType == 0x02) {   // 난방
-				if (tempCurrent > 60)
-					tempCurrent = 60;
+			else if (heatType == BriteVoConstants.HEAT_TYPE_WATER) {   // 난방
+				if (tempCurrent > BriteVoConstants.TEMP_WATER_MAX)
+					tempCurrent = BriteVoConstants.TEMP_WATER_MAX;
 			}
 
 			// 화면 표시
@@ -786,13 +786,13 @@ namespace RenroLor.Building.BriteVo {
 			tempCurrent++;
 
 			// 기기 종류에 따른 온도 범위
-			if (heatType == 0x01) {  // 온수
-				if (tempCurrent > 40)
-					tempCurrent = 40;
+			if (heatType == BriteVoConstants.HEAT_TYPE_TEMP) {  // 온수
+				if (tempCurrent > BriteVoConstants.TEMP_ROOM_MAX)
+					tempCurrent = BriteVoConstants.TEMP_ROOM_MAX;
 			}
-			else if (heatType == 0x02) {  // 난방
-				if (tempCurrent > 60)
-					tempCurrent = 60;
+			else if (heatType == BriteVoConstants.HEAT_TYPE_WATER) {  // 난방
+				if (tempCurrent > BriteVoConstants.TEMP_WATER_MAX)
+					tempCurrent = BriteVoConstants.TEMP_WATER_MAX;
 			}
 
 			// 화면 표시
@@ -827,13 +827,13 @@ namespace RenroLor.Building.BriteVo {
 			tempCurrent--;           
 
 			// 기기 종류에 따른 온도 범위
-			if (heatType == 0x01) {   // 온수
-				if (tempCurrent < 10)
-					tempCurrent = 10;
+			if (heatType == BriteVoConstants.HEAT_TYPE_TEMP) {   // 온수
+				if (tempCurrent < BriteVoConstants.TEMP_ROOM_MIN)
+					tempCurrent = BriteVoConstants.TEMP_ROOM_MIN;
 			}
-			else if (heatType == 0x02) {   // 난방
-				if (tempCurrent < 30)
-					tempCurrent = 30;
+			else if (heatType == BriteVoConstants.HEAT_TYPE_WATER) {   // 난방
+				if (tempCurrent < BriteVoConstants.TEMP_WATER_MIN)
+					tempCurrent = BriteVoConstants.TEMP_WATER_MIN;
 			}
 
 			// 화면 표시
@@ -860,13 +860,13 @@ namespace RenroLor.Building.BriteVo {
 			tempCurrent--;
             
 			// 기기 종류에 따른 온도 범위
-			if (heatType == 0x01) {   //온수
-				if (tempCurrent < 10)
-					tempCurrent = 10;
+			if (heatType == BriteVoConstants.HEAT_TYPE_TEMP) {   //온수
+				if (tempCurrent < BriteVoConstants.TEMP_ROOM_MIN)
+					tempCurrent = BriteVoConstants.TEMP_ROOM_MIN;
 			}
-			else if (heatType == 0x02) {   // 난방
-				if (tempCurrent < 30)
-					tempCurrent = 30;
+			else if (heatType == BriteVoConstants.HEAT_TYPE_WATER) {   // 난방
+				if (tempCurrent < BriteVoConstants.TEMP_WATER_MIN)
+					tempCurrent = BriteVoConstants.TEMP_WATER_MIN;
 			}
 
 			// 화면 표시
