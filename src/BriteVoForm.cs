@@ -98,7 +98,7 @@ namespace RenroLor.Building.BriteVo {
 
             // AutoReset false means one Elapsed per Start. Each MouseUp re-arms it, and each
             // MouseDown cancels a pending send. Like every timer here it fires on the form's thread.
-            controlTimer = new Timer(2000);
+            controlTimer = new Timer(BriteVoConstants.TIMER_INTERVAL_TEMP_CONTROL_WAIT);
             controlTimer.SynchronizingObject = this;
             controlTimer.Elapsed += new ElapsedEventHandler(ControlTemp);
             controlTimer.AutoReset = false;               // 한번만 실행후 자동으로 Stop 시킴
@@ -142,7 +142,7 @@ namespace RenroLor.Building.BriteVo {
             control[12] = BriteVoConstants.PACKET_SPARE;
 
             // 난방제어 데이터 수신 시간 체크 타이머
-            roomRxCheckTimer = new Timer(10000);
+            roomRxCheckTimer = new Timer(BriteVoConstants.TIMER_INTERVAL_RX_CHECK);
             roomRxCheckTimer.SynchronizingObject = this;
             roomRxCheckTimer.Elapsed += new ElapsedEventHandler(CheckRoomControlRx);
             roomRxCheckTimer.AutoReset = true;
@@ -171,8 +171,8 @@ namespace RenroLor.Building.BriteVo {
             // 확인한 날짜와 오늘이 같은 날인지 체크
             if (lastUpdated.Year != now.Year || lastUpdated.Month != now.Month || lastUpdated.Day != now.Day) {
                 // 월요일 && 오전 10시 ~ 오전 11시
-                if (now.DayOfWeek == DayOfWeek.Monday &&
-                    now.Hour == 10) {
+                if (now.DayOfWeek == BriteVoConstants.UPDATE_DAYOFWEEK &&
+                    now.Hour == BriteVoConstants.UPDATE_HOUR) {
 
                     // 업데이트 확인
                     bool updateExists = false;
@@ -771,7 +771,7 @@ namespace RenroLor.Building.BriteVo {
 
             // The loop variable must stay a byte so ContainsKey matches the byte keys. Panels are
             // stacked top to bottom in group-number order, each below the previous one's height.
-            for(byte i = 0; i < 127; i++) {
+            for(byte i = 0; i < BriteVoConstants.MAX_COUNT_GROUP; i++) {
                 if(groupControlHash.ContainsKey(i)) {
                     groupControl = ((GroupControl)groupControlHash[i]);
                     groupControl.Location = new Point(lblReferencePoint.Location.X, top);
@@ -883,7 +883,7 @@ namespace RenroLor.Building.BriteVo {
             lblTempSet.Text = temperature.ToString();
 
             // 타이머 시작
-            tempUpDownTimer = new Timer(300);
+            tempUpDownTimer = new Timer(BriteVoConstants.TEMP_UPDOWN_WAIT);
             tempUpDownTimer.SynchronizingObject = this;
             tempUpDownTimer.Elapsed += new ElapsedEventHandler(UpTempSet);
             tempUpDownTimer.AutoReset = true;
@@ -948,7 +948,7 @@ namespace RenroLor.Building.BriteVo {
             lblTempSet.Text = temperature.ToString();
 
             // 타이머 시작
-            tempUpDownTimer = new Timer(300);
+            tempUpDownTimer = new Timer(BriteVoConstants.TEMP_UPDOWN_WAIT);
             tempUpDownTimer.SynchronizingObject = this;
             tempUpDownTimer.Elapsed += new ElapsedEventHandler(DownTempSet);
             tempUpDownTimer.AutoReset = true;

@@ -53,7 +53,7 @@ namespace RenroLor.Building.BriteVo
 
             // One-shot, 2 s after the +/- button is released, it sends the shown setpoint. Each
             // new press stops it, so only the last value is sent. It fires on this control's thread.
-            controlTimer = new System.Timers.Timer(2000);
+            controlTimer = new System.Timers.Timer(BriteVoConstants.TIMER_INTERVAL_TEMP_CONTROL_WAIT);
             controlTimer.SynchronizingObject = this;
             controlTimer.Elapsed += new ElapsedEventHandler(ControlTemp);
             controlTimer.AutoReset = false;
@@ -216,7 +216,7 @@ namespace RenroLor.Building.BriteVo
             int roomControlDrawIndexH = 0;
 
             // 255 즉, 단지내 최대 방갯수(255)만큼 루프 수행
-            for (byte i = 0; i < 255; i++)
+            for (byte i = 0; i < BriteVoConstants.MAX_COUNT_ROOM; i++)
             {
                 if (roomControlHash.ContainsKey(i))
                 {
@@ -268,7 +268,7 @@ namespace RenroLor.Building.BriteVo
                             // 방별 마지막 수신후 경과값을 증가하다가 12를 넘어갈 경우
                             roomControl.ChecksAfterLastRx += 1;
 
-                            if (roomControl.ChecksAfterLastRx > 12)
+                            if (roomControl.ChecksAfterLastRx > BriteVoConstants.COUNT_ROOM_RX_WAIT)
                             {
                                 // removeKey holds strings, so the neighbour test compares against
                                 // the string form. A room whose only upper neighbour is being
@@ -478,7 +478,7 @@ namespace RenroLor.Building.BriteVo
 
             // Repeats every 300 ms while the button is held. Elapsed runs on this control's
             // thread.
-            tempUpDownTimer = new System.Timers.Timer(300);
+            tempUpDownTimer = new System.Timers.Timer(BriteVoConstants.TEMP_UPDOWN_WAIT);
             tempUpDownTimer.SynchronizingObject = this;
             tempUpDownTimer.Elapsed += new ElapsedEventHandler(UpTempSet);
             tempUpDownTimer.AutoReset = true;
@@ -544,7 +544,7 @@ namespace RenroLor.Building.BriteVo
 
             lblTempSet.Text = setTemp + "";
 
-            tempUpDownTimer = new System.Timers.Timer(300);
+            tempUpDownTimer = new System.Timers.Timer(BriteVoConstants.TEMP_UPDOWN_WAIT);
             tempUpDownTimer.SynchronizingObject = this;
             tempUpDownTimer.Elapsed += new ElapsedEventHandler(DownTempSet);
             tempUpDownTimer.AutoReset = true;

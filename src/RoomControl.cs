@@ -376,7 +376,7 @@ namespace RenroLor.Building.BriteVo {
 
 			// Starts disabled. Only releasing + or - starts it, and AutoReset false makes it fire
 			// once per start, on this control's thread.
-			controlTimer = new System.Timers.Timer(2000);
+			controlTimer = new System.Timers.Timer(BriteVoConstants.TIMER_INTERVAL_TEMP_CONTROL_WAIT);
 			controlTimer.SynchronizingObject = this;
 			controlTimer.Elapsed += new ElapsedEventHandler(SendTempControl);
 			controlTimer.AutoReset = false;
@@ -768,7 +768,7 @@ namespace RenroLor.Building.BriteVo {
 				lblTempSet.ForeColor = System.Drawing.Color.DimGray;
 			
 			//  마우스 누른 상태면 Up 타이머 발생
-			tempUpDownTimer = new System.Timers.Timer(300);
+			tempUpDownTimer = new System.Timers.Timer(BriteVoConstants.TEMP_UPDOWN_WAIT);
 			// Each press creates a fresh 300 ms auto-repeating timer that keeps stepping, on this
 			// control's thread, while the button is held.
 			tempUpDownTimer.SynchronizingObject = this;
@@ -844,7 +844,7 @@ namespace RenroLor.Building.BriteVo {
 				lblTempSet.ForeColor = System.Drawing.Color.DimGray;
 
 			// 마우스 누른 상태면 Down 타이머 발생
-			tempUpDownTimer = new System.Timers.Timer(300);
+			tempUpDownTimer = new System.Timers.Timer(BriteVoConstants.TEMP_UPDOWN_WAIT);
 			tempUpDownTimer.SynchronizingObject = this;
 			tempUpDownTimer.Elapsed += new ElapsedEventHandler(DownTempSet);
 			tempUpDownTimer.AutoReset = true;

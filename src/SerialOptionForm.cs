@@ -143,7 +143,7 @@ namespace RenroLor.Building.BriteVo
 			// Allows at most one unconnected tab and eight tabs in all. With two connected
 			// converters and two tabs, a third tab is added, and a fourth waits until the third
 			// connects.
-			if (tbcSerial.TabCount < serialPortHash.Count + 1 && tbcSerial.TabCount < 8)
+			if (tbcSerial.TabCount < serialPortHash.Count + 1 && tbcSerial.TabCount < BriteVoConstants.MAX_CONVERTER_CONNECTION)
 			{
 				int newTabNumber = tbcSerial.TabCount+1;
 				string tabString = "컨버터" + newTabNumber;
