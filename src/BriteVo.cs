@@ -144,7 +144,7 @@ namespace RenroLor.Building.BriteVo {
                         // The update list names this executable and the updater; both lines are
                         // written before the finally block closes the writer.
                         sw.WriteLine(Application.ProductName + ".exe");
-                        sw.WriteLine("KDUpdater.exe");
+                        sw.WriteLine(BriteVoConstants.UPDATE_PROGRAM);
                     } catch {
                         // 파일을 만들지 못하면 실패로 끝낸다.
                         Environment.ExitCode = 1;

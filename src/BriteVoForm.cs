@@ -183,7 +183,7 @@ namespace RenroLor.Building.BriteVo {
                     updateChecker.ReadConfigFile(Application.StartupPath + "\\" + BriteVoConstants.UPDATE_SETTING_FILE);
 
                     if (updateChecker.IsNewUpdateExists(new Version(Application.ProductVersion))) {
-                        if (MessageBox.Show("새로운 버전의 프로그램이 있습니다. 업데이트를 하시겠습니까?   ", Application.ProductName + " 업데이트 알림", MessageBoxButtons.OKCancel) == DialogResult.OK) {
+                        if (MessageBox.Show(BriteVoConstants.POP_UPDATE_ASK, Application.ProductName + " 업데이트 알림", MessageBoxButtons.OKCancel) == DialogResult.OK) {
                             updateExists = true;
                         }
                         else {
@@ -203,7 +203,7 @@ namespace RenroLor.Building.BriteVo {
                         // The install path is quoted so the updater receives it as one argument
                         // even if it contains spaces. Arguments are server URL, list file, path,
                         // and product name.
-                        Process.Start(Application.StartupPath + "\\KDUpdater.exe", updateChecker.UPDATE_SERVER_URL + " " + updateChecker.UPDATE_LIST_FILE + " \"" + Application.StartupPath + "\" " + Application.ProductName);
+                        Process.Start(Application.StartupPath + "\\" + BriteVoConstants.UPDATE_PROGRAM, updateChecker.UPDATE_SERVER_URL + " " + updateChecker.UPDATE_LIST_FILE + " \"" + Application.StartupPath + "\" " + Application.ProductName);
                     }
                 }
             }
@@ -408,7 +408,7 @@ namespace RenroLor.Building.BriteVo {
             // Only a port still in the table gets the message and is removed. A port already
             // closed through CloseAllSerialPort is not in the table.
             if(serialPortHash.Count > 0 && serialPortHash.Contains(((Communicator)serialPort).PortName)) {
-                MessageBox.Show(((Communicator)serialPort).PortName + " 통신포트를 열 수 없습니다. 포트 또는 연결을 확인하시고 다시 시도해 주세요.   ", "안내", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(((Communicator)serialPort).PortName + " " + BriteVoConstants.ERROR_PORT_NOT_AVAILABLE, "안내", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 serialPortHash.Remove(((Communicator)serialPort).PortName);
             }
 
@@ -640,7 +640,7 @@ namespace RenroLor.Building.BriteVo {
             try {
                 // 시리얼 포트 객체 체크 및 설정 - 20120318
                 if(serialPortHash.Contains(portName)) {
-                    MessageBox.Show(portName + " 통신포트를 열 수 없습니다. 포트 또는 연결을 확인하시고 다시 시도해 주세요.   ", "안내", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(portName + " " + BriteVoConstants.ERROR_PORT_NOT_AVAILABLE, "안내", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else {
                     Communicator serialPort = new Communicator();
@@ -1082,7 +1082,7 @@ namespace RenroLor.Building.BriteVo {
             updateChecker.ReadConfigFile(Application.StartupPath + "\\" + BriteVoConstants.UPDATE_SETTING_FILE);
 
             if(updateChecker.IsNewUpdateExists(new Version(Application.ProductVersion))) {
-                if(MessageBox.Show("새로운 버전의 프로그램이 있습니다. 업데이트를 하시겠습니까?   ", Application.ProductName + " 업데이트 알림", MessageBoxButtons.OKCancel) == DialogResult.OK) {
+                if(MessageBox.Show(BriteVoConstants.POP_UPDATE_ASK, Application.ProductName + " 업데이트 알림", MessageBoxButtons.OKCancel) == DialogResult.OK) {
                     updateExists = true;
                 }
                 else {
@@ -1090,7 +1090,7 @@ namespace RenroLor.Building.BriteVo {
                 }
             }
             else {
-                MessageBox.Show("현재 사용하시는 프로그램은 최신 버전입니다.   ", Application.ProductName + " 업데이트 알림", MessageBoxButtons.OK);
+                MessageBox.Show(BriteVoConstants.POP_UPDATE_NOT_NEED, Application.ProductName + " 업데이트 알림", MessageBoxButtons.OK);
                 updateExists = false;
             }
 
@@ -1098,7 +1098,7 @@ namespace RenroLor.Building.BriteVo {
                 Thread.Sleep(500);
                 Close();
                 // 윈도우 기본 시작 관리자 변경에 따른 수정(2013-06-11)
-                Process.Start(Application.StartupPath + "\\KDUpdater.exe", updateChecker.UPDATE_SERVER_URL + " " + updateChecker.UPDATE_LIST_FILE + " \"" + Application.StartupPath + "\" " + Application.ProductName);
+                Process.Start(Application.StartupPath + "\\" + BriteVoConstants.UPDATE_PROGRAM, updateChecker.UPDATE_SERVER_URL + " " + updateChecker.UPDATE_LIST_FILE + " \"" + Application.StartupPath + "\" " + Application.ProductName);
             }
         }
 

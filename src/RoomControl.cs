@@ -436,7 +436,7 @@ namespace RenroLor.Building.BriteVo {
 				}
 				
 				// '호' 붙이기
-				roomName += "호";
+				roomName += BriteVoConstants.SUFFIX_ROOM_NAME;
 				// 텍스트 패널에 표현
 				lblRoomName.Text = roomName;
 			}
@@ -580,7 +580,7 @@ namespace RenroLor.Building.BriteVo {
 					// right alignment.
 					lblTemp.Font = new System.Drawing.Font(lblTemp.Font.Name, 15, lblTemp.Font.Style, lblTemp.Font.Unit);
 					lblTemp.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-					lblTemp.Text = "점검";
+					lblTemp.Text = BriteVoConstants.ERROR_ROOM_DEFAULT;
 					pnlTempSet.BackColor = System.Drawing.Color.White;
 					// White text on the white panel, together with the empty text, blanks the
 					// setpoint.
@@ -620,7 +620,7 @@ namespace RenroLor.Building.BriteVo {
 								lblTempSet.ForeColor = System.Drawing.Color.DimGray;
 								lblTempSet.Font = new System.Drawing.Font(lblTemp.Font.Name, 9, System.Drawing.FontStyle.Regular, lblTemp.Font.Unit);
 								lblTempSet.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;					
-								lblTempSet.Text = "외출";
+								lblTempSet.Text = BriteVoConstants.LABEL_ROOM_GOOUT;
 								btnUp.Enabled = false;
 								btnDown.Enabled = false;
 							}
@@ -659,7 +659,7 @@ namespace RenroLor.Building.BriteVo {
 							lblTempSet.ForeColor = System.Drawing.Color.DimGray;
 							lblTempSet.Font = new System.Drawing.Font(lblTemp.Font.Name, 9, System.Drawing.FontStyle.Regular, lblTemp.Font.Unit);				
 							lblTempSet.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;			   
-							lblTempSet.Text = "OFF";
+							lblTempSet.Text = BriteVoConstants.LABEL_ROOM_POWER_OFF;
 							// The lock block below runs afterwards and puts the icon back when
 							// locked.
 							pcbLocked.Image = null;
@@ -673,12 +673,12 @@ namespace RenroLor.Building.BriteVo {
 						if (locked == true) {   // 잠금 ON
 							pcbLocked.Image = Resources.locked;
 							btnLock.ForeColor = System.Drawing.Color.Black;
-							btnLock.Text = "잠금";
+							btnLock.Text = BriteVoConstants.BUTTON_TEXT_LOCK;
 						}
 						else {   // 잠금 OFF
 							pcbLocked.Image = null;
 							btnLock.ForeColor = System.Drawing.Color.MediumBlue;
-							btnLock.Text = "잠금";
+							btnLock.Text = BriteVoConstants.BUTTON_TEXT_UNLOCK;
 						}
 					}
 				}

@@ -47,7 +47,7 @@ namespace RenroLor.Building.BriteVo
 				{
 					communicator = (Communicator)hash[i];
 					// Labels are one-based, so index 0 shows as 1.
-					tabPage = new TabPage("컨버터"+(communicator.IndexOption+1));
+					tabPage = new TabPage(BriteVoConstants.TAB_NAME_PREFIX+(communicator.IndexOption+1));
 					serialOptionControl = new SerialOptionControl(this, communicator.PortName);
 					serialOptionControl.Location = new Point(0, 0);
 					tabPage.Controls.Add(serialOptionControl);
@@ -119,7 +119,7 @@ namespace RenroLor.Building.BriteVo
 				for (int i = 0; i < hash.Count; i++)
 				{
 					communicator = (Communicator)hash[i];
-					tabPage = new TabPage("컨버터"+(communicator.IndexOption+1));
+					tabPage = new TabPage(BriteVoConstants.TAB_NAME_PREFIX+(communicator.IndexOption+1));
 					serialOptionControl = new SerialOptionControl(this, communicator.PortName);
 					serialOptionControl.Location = new Point(0, 0);
 					tabPage.Controls.Add(serialOptionControl);
@@ -146,7 +146,7 @@ namespace RenroLor.Building.BriteVo
 			if (tbcSerial.TabCount < serialPortHash.Count + 1 && tbcSerial.TabCount < BriteVoConstants.MAX_CONVERTER_CONNECTION)
 			{
 				int newTabNumber = tbcSerial.TabCount+1;
-				string tabString = "컨버터" + newTabNumber;
+				string tabString = BriteVoConstants.TAB_NAME_PREFIX + newTabNumber;
 				var serialOptionControl = new SerialOptionControl(this, null);
 				serialOptionControl.Location = new Point(0, 0);
 				var tabPage = new TabPage(tabString);
