@@ -292,7 +292,7 @@ namespace RenroLor.Building.BriteVo
                                 }
 
                                 RoomControl prevControl = null;
-                                for (int k = (int)roomControl.RoomNo - 1; k > 0; k--)
+                                for (int k = roomControl.RoomNo - 1; k > 0; k--)
                                 {
                                     if (roomControlHash.ContainsKey((byte)k))
                                     {

@@ -64,7 +64,7 @@ namespace RenroLor.Building.BriteVo.common {
 			try {
 				Logger.log.Info("# LogFile 삭제 Start");
 
-				string LogFilePath = AppDomain.CurrentDomain.BaseDirectory.ToString() + "logs\\";
+				string LogFilePath = AppDomain.CurrentDomain.BaseDirectory + "logs\\";
 
 				if (Directory.Exists(LogFilePath)) {
 					// The "logfile_retention" setting is a number of days. The cutoff is compared

@@ -7,7 +7,7 @@ namespace RenroLor.Building.BriteVo.common
     {
         public static string Day(int day)
         {
-            return DateTime.Now.AddDays((double) day).ToString("yyyyMMdd");
+            return DateTime.Now.AddDays(day).ToString("yyyyMMdd");
         }
 
         public static string FormatDateTime(string date, string oldFormat, string newFormat)
@@ -21,7 +21,7 @@ namespace RenroLor.Building.BriteVo.common
             DateTime time = DateTime.ParseExact(dateSTR, "yyyyMM", new CultureInfo("ko-KR"));
             // Parsing "yyyyMM" yields day 1, so this goes to the next month's first day and then
             // back one day. For example, "202402" gives 20240229.
-            return time.AddMonths(1).AddDays((double) -time.Day).ToString("yyyyMMdd", DateTimeFormatInfo.InvariantInfo);
+            return time.AddMonths(1).AddDays(-time.Day).ToString("yyyyMMdd", DateTimeFormatInfo.InvariantInfo);
         }
 
         public static string Month(int mon)
